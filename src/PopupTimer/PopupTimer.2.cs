@@ -1,0 +1,384 @@
+#define WRITELOG
+using System;
+using System.Drawing;
+using System.Threading;
+using System.Windows.Forms;
+using System.Xml;
+using Bradanex.Util;
+
+namespace Bradanex.PopupTimer {
+	//*******************************************************************************************************************************
+	//■BtnInfo
+	internal class BtnInfo{
+		//*********************        private      *********************************************************************************
+		int				eSpecType;		//	0:非特指定	1:相対時間	2:絶対時刻	3:毎日指定時間
+		string			eVal;			//	0:ボタンタグ	1:00:05:00	2:13:30:00	3:08:40:00
+		XmlElement		eBtnTag;
+		string			ePopupTimeStr;
+		Point			eMpt;
+		//*********************        コンストラクタ  ***************************************************************************
+		internal BtnInfo(int specType){
+			eSpecType											= specType;
+		}
+		//*********************        プロパティ      ***************************************************************************
+		internal int SpecType {
+			get{ return eSpecType; }
+			set{ eSpecType										= value; }
+		}
+		internal string Val {
+			get{ return eVal; }
+			set{ eVal											= value; }
+		}
+		internal XmlElement BtnTag {
+			get{ return eBtnTag; }
+			set{ eBtnTag										= value; }
+		}
+        internal string PopupTimeStr {
+            get{ return ePopupTimeStr; }
+            set{ ePopupTimeStr									= value; }
+        }
+        internal Point Mpt {
+            get{ return eMpt; }
+            set{ eMpt											= value; }
+        }
+		//*********************        public         ****************************************************************************
+		internal static TimeSpan GetInterval(BtnInfo bi){
+			TimeSpan	ts										= new TimeSpan(0);
+			DateTime	now										= DateTime.Now;
+			// Val must hold three colon-separated integers; fewer parts throw
+			// IndexOutOfRangeException and non-numbers throw FormatException.
+			string[]	tStrArr									= bi.Val.Split(new Char[]{':'});
+			int			t0										= Convert.ToInt32(tStrArr[0]);
+			int			t1										= Convert.ToInt32(tStrArr[1]);
+			int			t2										= Convert.ToInt32(tStrArr[2]);
+			DateTime	chkDt									= DateTime.MinValue;
+			string		tStr;
+
+			if(bi.SpecType					== 1) {
+				ts												= new TimeSpan(0, t0, t1, t2);
+			}
+			else if(bi.SpecType				== 2) {
+				chkDt											= new DateTime(now.Year, now.Month, now.Day, t0, t1, t2);
+				if(chkDt						<= now) chkDt	= chkDt.AddDays(1);
+				// When the time of day has already passed today, the target moves to tomorrow, so
+				// the interval is never zero or negative; 13:30:00 asked at 14:00 gives 23h30m.
+				ts												= chkDt - now;
+			}
+			// For the relative type, and for any type other than 1 or 2, no target time was
+			// computed, so it is taken as now plus the interval, which stays zero for those other
+			// types.
+			if(chkDt == DateTime.MinValue) chkDt				= now.Add(ts);
+			// Only the day of month is compared, which is enough because the target is always less
+			// than a day ahead for type 2.
+			tStr												= chkDt.Day != now.Day ? "明日" : "本日";
+			bi.PopupTimeStr										= "ポップアップ予定時刻 ： " + tStr + chkDt.ToString("HH:mm:ss");
+			return ts;
+		}
+	}
+	//*******************************************************************************************************************************
+	//■PTPopupForm
+	public partial class PTPopupForm : Form{
+		//*********************        定数（基底クラスの定数は除く）***********************************************************
+		private const int 	UNIT_MSEC_GRAD			= 20;
+		private const int 	UNIT_MSEC_GRAYIN		= 50;
+		private const int 	UNIT_MSEC_GRADS			= 50;
+		//*********************        private         **************************************************************************
+		Bitmap				ePopupBm;
+
+		float				eSx;
+		float				eSy;
+		float				eCx;
+		float				eCy;
+
+		int					eLoopGradCnt;
+		int					eLoopGrayInCnt;
+		float				eUnitGradW;
+		float				eUnitGradH;
+		float				eUnitGrayInP;
+		RectangleF			eDispRect;
+
+		uint				eCurrentVol;
+		int					eSoundVol;
+		int					eLoopGradSCnt;
+		int					eUnitVol;
+
+		Thread				eAppThread;
+		Thread				eImageThread;
+		Thread				eBeepThread;
+		Thread				eSoundThread;
+		Thread				eSoundVolThread;
+
+        bool				eNotUseImage;
+		bool				eEscKeyWasPushed;
+
+		int		[,]			eBeepSet				= new int[1,2];
+
+		private System.ComponentModel.Container components = null;
+		//*********************        コンストラクタ  ***************************************************************************
+		public PTPopupForm(){
+			InitializeComponent();
+
+			if(PTInit.Popup_UseApp									) SetAppInit();
+			if(PTInit.Popup_UseImage								) SetImageInit();
+			if(PTInit.Popup_UseSound								) SetSoundInit();
+		}
+		//*********************        Dispose         ***************************************************************************
+		protected override void Dispose( bool disposing ){
+            if( disposing && components != null )components.Dispose();
+            base.Dispose( disposing );
+		}
+        
+		private void InitializeComponent(){
+			this.AutoScaleBaseSize 	= new System.Drawing.Size(5, 12 );
+			this.ClientSize 		= new System.Drawing.Size(150, 100);
+			this.FormBorderStyle 	= FormBorderStyle.None;
+			this.Name 				= "PTPopupForm";
+			this.ShowInTaskbar 		= false;
+			this.StartPosition 		= FormStartPosition.Manual;
+			this.Text 				= "PTPopupForm";
+			this.TopMost 			= true;
+			this.KeyDown			+= new System.Windows.Forms.KeyEventHandler(this.PTPopupForm_KeyDown);
+			this.Closed 			+= new System.EventHandler(this.PTPopupForm_Closed);
+			this.AutoScale 			= false;
+
+		}
+		private void PTPopupForm_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e){
+			if((int)e.KeyCode				== (int)Keys.Escape		)	eEscKeyWasPushed = true;
+		}
+		private void PTPopupForm_Closed(object sender, System.EventArgs e){
+			eEscKeyWasPushed			= true;
+		}
+		//*********************        protected       ***************************************************************************
+		protected override void OnPaint(PaintEventArgs e){
+			if(ePopupBm != null							) e.Graphics.DrawImage(ePopupBm, eDispRect);
+			else															base.OnPaint(e);
+		}
+		//*********************        public         ****************************************************************************
+		public void Popup(){
+			if(PTInit.Popup_UseApp			) eAppThread.Start();
+
+			this.Show();
+			this.Activate();
+
+			if(PTInit.Popup_UseImage && !eNotUseImage	) eImageThread.Start();
+
+			if(	PTInit.Popup_UseSound ){
+				if(PTInit.Popup_SoundType		== 1	) eBeepThread.Start();
+				else if(PTInit.Popup_SoundType	== 2	) eSoundThread.Start();
+			}
+
+			// Wait until each started thread is running before the wait for them to finish below;
+			// a thread not yet started reports IsAlive false and would end that wait at once.
+			if(eImageThread	!= null						) while(!eImageThread.IsAlive) Application.DoEvents();
+			if(eBeepThread	!= null						) while(!eBeepThread.IsAlive) Application.DoEvents();
+			if(eSoundThread	!= null						) while(!eSoundThread.IsAlive) Application.DoEvents();
+
+			// The UI message loop is pumped while waiting so the KeyDown and Closed handlers can
+			// still set the Escape flag that ends the worker loops.
+			if(eImageThread	!= null						) while(eImageThread.IsAlive) Application.DoEvents();
+			if(eBeepThread	!= null						) while(eBeepThread.IsAlive) Application.DoEvents();
+			if(eSoundThread	!= null						) while(eSoundThread.IsAlive) Application.DoEvents();
+		}
+		public void ClosePopup(){
+			// The flag is set only while at least one worker is still running.
+			if((eImageThread != null && eImageThread.IsAlive) ||(eBeepThread != null && eBeepThread.IsAlive) ||(eSoundThread != null && eSoundThread.IsAlive))	eEscKeyWasPushed = true;
+		}
+        private void SetOpacity(double opc){
+			this.Opacity				= opc;
+        }
+		private void SetAppInit(){
+			eAppThread					= new Thread(new ThreadStart(AppOpe));
+		}
+		private void SetImageInit(){
+			ePopupBm					= PTUtil.ReadImageFile();
+			DrawTextOnImage();
+
+			if(ePopupBm					== null){
+				eNotUseImage			= true;
+				// With no image and no text the form is moved off screen, so a sound-only popup
+				// still has a window to take Escape without showing anything.
+				this.Left				= -this.Width;
+				this.Top				= -this.Height;
+			}
+			else{
+				CalculatePopupPos();
+				SetPopupStart();
+				if(PTInit.Popup_DispType	!= 1	){
+					this.SetStyle(ControlStyles.ResizeRedraw, true);
+					SetDispLoopCount();
+				}
+				eImageThread			= new Thread(new ThreadStart(ImageOpe));
+			}
+		}
+		private void DrawTextOnImage(){
+			if(PTInit.Popup_Text		== string.Empty			) return;
+
+			string strOnImg				= ComUtil.ACodeToNewLineCode(PTInit.Popup_Text);
+			Graphics myGraphics;
+
+			if(ePopupBm					== null	){
+				myGraphics				= this.CreateGraphics();
+
+				SizeF sizeF				= myGraphics.MeasureString(strOnImg, PTInit.Popup_TextFont);
+				int w					= (int)sizeF.Width;
+				int h					= (int)sizeF.Height;
+
+				myGraphics.Dispose();
+			
+				Bitmap bm				= new Bitmap(w, h);
+				myGraphics				= Graphics.FromImage(bm);
+
+				myGraphics.FillRectangle(	new SolidBrush(PTInit.Popup_TextBackColor), 0, 0, w, h);
+				myGraphics.DrawString(		strOnImg, PTInit.Popup_TextFont, new SolidBrush(PTInit.Popup_TextForeColor), 0, 0);
+				myGraphics.Dispose();
+				ePopupBm				= bm;
+			}
+			else {
+				// Graphics.FromImage throws for indexed pixel formats, so the image is redrawn
+				// onto a new Bitmap of the same size and the text is drawn there instead.
+				try{
+					myGraphics			= Graphics.FromImage(ePopupBm);
+				}
+				catch{
+					Bitmap tBm			= new Bitmap(ePopupBm.Width, ePopupBm.Height);
+					myGraphics			= Graphics.FromImage(tBm);
+					Rectangle recBm		= new Rectangle(0, 0, tBm.Width, tBm.Height);
+					myGraphics.DrawImage(ePopupBm, recBm);
+					ePopupBm			= tBm;
+				}
+				SizeF sizeF				= myGraphics.MeasureString(strOnImg, PTInit.Popup_TextFont);
+				int w					= (int)sizeF.Width;
+				int h					= (int)sizeF.Height;
+
+				myGraphics.FillRectangle(	new SolidBrush(PTInit.Popup_TextBackColor), 0, 0, w, h);
+				myGraphics.DrawString(		strOnImg, PTInit.Popup_TextFont, new SolidBrush(PTInit.Popup_TextForeColor), 0, 0);
+				myGraphics.Dispose();
+			}
+		}
+		private void CalculatePopupPos(){
+			if(ePopupBm					== null	) return;
+			eCx							= ePopupBm.Width/2f;
+			eCy							= ePopupBm.Height/2f;
+
+			// The stored position is scaled from a 168 by 125 grid to the screen; 84,62 on a 1680
+			// by 1250 screen gives 840,620, and the image is then centred on that point.
+			float						x	= (float)PTInit.Popup_ImagePosX	* (float)PTConst.SCREEN_W / 168f;
+			float						y	= (float)PTInit.Popup_ImagePosY	* (float)PTConst.SCREEN_H / 125f;
+			eSx							= x - eCx;
+			eSy							= y - eCy;
+		}
+		private void SetDispLoopCount(){
+			if(ePopupBm					== null	) return;
+
+			if(PTInit.Popup_DispType	== 2) 	{
+				// Number of steps of 20 ms; 3 seconds gives 150 steps, each adding one 150th of
+				// the width and height.
+				eLoopGradCnt			= PTInit.Popup_ImageSec * 1000 / UNIT_MSEC_GRAD;
+				eUnitGradW				= (float)ePopupBm.Width	/ (float)eLoopGradCnt;
+				eUnitGradH				= (float)ePopupBm.Height/ (float)eLoopGradCnt;
+			}
+			else if(PTInit.Popup_DispType	== 3) 	{
+				// Number of steps of 50 ms; 2 seconds gives 40 steps of opacity 0.025. A time of
+				// zero makes the step infinite.
+				eLoopGrayInCnt			= PTInit.Popup_ImageSec * 1000 / UNIT_MSEC_GRAYIN;
+				eUnitGrayInP			= 1	/ (float)eLoopGrayInCnt;
+			}
+		}
+		private void SetSoundInit(){
+			if(PTInit.Popup_SoundType		== 1	){
+				eBeepSet[0, 0]			= PTInit.Popup_BeepPitch;
+				eBeepSet[0, 1]			= PTInit.Popup_BeepLen*100;
+				eBeepThread				= new Thread(new ThreadStart(BeepOpe));
+			}
+			else if(PTInit.Popup_SoundType	== 2	){
+				SetPlayLoopCount();
+				eSoundThread			= new Thread(new ThreadStart(SoundOpe));
+			}
+			// With sound only, the form is shrunk off screen so it can still be shown and keep
+			// focus for the Escape key.
+			if(!PTInit.Popup_UseImage						) this.Bounds = new Rectangle(-100, -100, 0, 0);
+		}
+		private void SetPlayLoopCount(){
+			if(PTInit.Popup_SoundSec 		== 0	) eSoundVol				= PTInit.Popup_SoundVol;
+			else{
+				// Number of 50 ms volume steps; 4 seconds gives 80. Integer division can make the
+				// step zero when the volume is below the step count.
+				eLoopGradSCnt				= PTInit.Popup_SoundSec * 1000 / UNIT_MSEC_GRADS;
+				eUnitVol					= PTInit.Popup_SoundVol	/ eLoopGradSCnt;
+				eSoundVolThread				= new Thread(new ThreadStart(SoundVolOpe));
+				// Playback starts silent and SoundVolOpe raises it.
+				eSoundVol					= 0;
+			}
+		}
+		//*********************        thread         ****************************************************************************
+		private void AppOpe(){
+			try{
+				System.Diagnostics.Process.Start(PTInit.Popup_AppFile, PTInit.Popup_AppParam);
+			}
+			catch(Exception e){
+				ComUtil.WriteLog("アプリケーション実行ファイル(または開くファイル)：" + PTInit.Popup_AppFile + "\r\n" + e.ToString(), 0);
+
+				// A failed launch gives one 2000 pitch beep of length 100 before the error box.
+				int[,] beepSet			= new int[1,2];
+				beepSet[0, 0]			= 2000;
+				beepSet[0, 1]			= 100;
+				ComUtil.Beeps(beepSet);
+				MessageBox.Show("指定されたアプリケーションが実行できませんでした。", "アプリケーション実行", MessageBoxButtons.OK, MessageBoxIcon.Error);
+			}
+		}
+		private void ImageOpe(){
+			if(PTInit.Popup_DispType		== 2	) GraduallyEnlarge();
+			else if(PTInit.Popup_DispType	== 3	) GraduallyClearly();
+
+			while(!eEscKeyWasPushed) Application.DoEvents();
+		}
+		private void GraduallyClearly(){
+			for(int i = 1; i <= eLoopGrayInCnt; i++){
+				Thread.Sleep(UNIT_MSEC_GRAYIN);
+				// Opacity rises from one step up to 1 at the last step.
+				this.Opacity			= eUnitGrayInP * i;
+				this.Refresh();
+				this.Activate();
+            	Application.DoEvents();
+				if(eEscKeyWasPushed				) return;
+			}
+		}
+		private void BeepOpe(){
+			ComUtil.Beeps(eBeepSet);
+			while(!eEscKeyWasPushed) Application.DoEvents();
+		}
+		private void SoundOpe(){
+			// The current volume is saved so it can be restored after the popup ends, on both the
+			// sound and the beep fallback paths.
+			eCurrentVol					= PTUtil.GetVolume();
+			PTUtil.SetVolume(eSoundVol);
+			if(PTUtil.PlaySound()	) {
+				// The volume ramp starts only after playback has begun.
+				if(PTInit.Popup_SoundSec 	!= 0			) eSoundVolThread.Start();
+				while(!eEscKeyWasPushed) {
+					if(PTInit.Popup_SoundLoop		) this.Activate();
+            		Application.DoEvents();
+				}			
+				// Only looping playback needs an explicit stop; a single play is left to finish.
+				if(PTInit.Popup_SoundLoop		) PTUtil.StopSound();
+			}
+			else				{
+				// If the sound file cannot be played, the configured beep is used instead.
+				eBeepSet[0, 0]			= PTInit.Popup_BeepPitch;
+				eBeepSet[0, 1]			= PTInit.Popup_BeepLen*100;
+				BeepOpe();
+			}
+			PTUtil.SetVolume(eCurrentVol);
+		}
+		private void SoundVolOpe(){
+			for(int i = 0; i < eLoopGradSCnt; i++){
+				Thread.Sleep(UNIT_MSEC_GRADS);
+				// The ramp goes from zero up to one step below the full volume, since i stops at
+				// the step count minus one.
+				PTUtil.SetVolume(eUnitVol * i);
+            	Application.DoEvents();
+				if(eEscKeyWasPushed			) return;
+			}
+		}
+	}
+}
