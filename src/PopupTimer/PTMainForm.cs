@@ -1087,9 +1087,9 @@ namespace Bradanex.PopupTimer
 		//タイマー起動ボタン
 		private void TimerStartBtn_DragOver(object sender, System.Windows.Forms.DragEventArgs e)
 		{
-			// Bit 1 of KeyState is the left mouse button. A move is offered only while it is held
-			// and the data is a Button.
-			bool b0 = (e.KeyState & 1) == 1;
+			// A move is offered only while the left mouse button is held and the data is a Button.
+			// The button is read from Control.MouseButtons, because Mono leaves KeyState at 0.
+			bool b0 = (Control.MouseButtons & MouseButtons.Left) == MouseButtons.Left;
 			bool b1 = e.Data.GetDataPresent(typeof(System.Windows.Forms.Button));
 			e.Effect = b0 && b1 ? DragDropEffects.Move : DragDropEffects.None;
 		}
@@ -1210,10 +1210,11 @@ namespace Bradanex.PopupTimer
 			if(this.eToQuit){
 				this.eToQuit  = false;
 				// QuitApplicationOpe returns false when the user declines to stop a running timer,
-				// so the close is cancelled.
+				// so the close is cancelled. The message loop is ended with ExitThread, because
+				// Application.Exit would raise this Closing again, now hiding the form instead.
 				e.Cancel = !this.QuitApplicationOpe();
 				if(!e.Cancel)
-					Application.Exit();
+					Application.ExitThread();
 			}else{
 				e.Cancel      = true;
 				this.Visible  = false;
@@ -1260,6 +1261,10 @@ namespace Bradanex.PopupTimer
 		//ボタン作成エリアの幅・高さ取得
 		private void GetSize()
 		{
+			// Screen.GetBounds(this) creates the window handle on Windows, but not on Mono. Without a
+			// handle, Close from the tray menu before the window is first shown only disposes the
+			// form, skipping Closing and the quit steps.
+			this.CreateHandle();
 			PTConst.SCREEN_W = Screen.GetBounds(this).Width;
 			PTConst.SCREEN_H = Screen.GetBounds(this).Height;
 

@@ -72,6 +72,21 @@ namespace Bradanex.PopupTimer
 		private System.Windows.Forms.Button eBtn_App_Ref;
 		private System.Windows.Forms.TextBox eTb_App_Param;
 		///****************************************
+		/// コンストラクタ
+		///****************************************
+		public PTSetPopupForm()
+		{
+			InitializeComponent();
+			// Each radio button's Tag holds the int that CtrlsToPTInit stores for it.
+			eRb_Image_Sud.Tag = PTConst.POPUP_DISPTYPE_SUD;
+			eRb_Image_Grad.Tag = PTConst.POPUP_DISPTYPE_GRAD;
+			eRb_Image_GrayIn.Tag = PTConst.POPUP_DISPTYPE_GRAYIN;
+			eRb_Sound_Beep.Tag = PTConst.POPUP_SOUND_BEEP;
+			eRb_Sound_File.Tag = PTConst.POPUP_SOUND_FILE;
+			// [0] the chosen position, [1]-[2] and [3]-[4] the ends of the two guide lines
+			ePnl_Image_Pos.Tag = new PointF[5];
+		}
+		///****************************************
 		/// フォームの設定
 		///****************************************
 		//▼フォームロード
@@ -183,6 +198,18 @@ namespace Bradanex.PopupTimer
 			PointF wkPoint = new PointF(points[0].X - 7, points[0].Y - 7);
 			e.Graphics.DrawString("+", eFont, eBrushT, wkPoint);
 		}
+		private void ePnl_Image_Pos_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
+		{
+			// The clicked point and a horizontal and a vertical guide line across the panel
+			// through it.
+			PointF[] points = (PointF[])ePnl_Image_Pos.Tag;
+			points[0] = new PointF(e.X, e.Y);
+			points[1] = new PointF(0, e.Y);
+			points[2] = new PointF(PTConst.POPUP_SET_PANEL_W, e.Y);
+			points[3] = new PointF(e.X, 0);
+			points[4] = new PointF(e.X, PTConst.POPUP_SET_PANEL_H);
+			ePnl_Image_Pos.Invalidate();
+		}
 		//▼ポップアップテスト
 		private void eBtn_Popup_Test_Click(object sender, System.EventArgs e)
 		{
@@ -260,6 +287,34 @@ namespace Bradanex.PopupTimer
 			else if( label == "背景色" ) dlg.Color = eTb_Image_Text.BackColor;
 			if( dlg.ShowDialog() == DialogResult.OK ) wkColor = dlg.Color;
 			return wkColor;
+		}
+		//▼保存領域からコントロールへ転送
+		private void PTInitToCtrls()
+		{
+			//▼画像
+			eChk_Image.Checked = PTInit.Popup_UseImage;
+			eTb_Image_File.Text = PTInit.Popup_ImageFile;
+			ePnl_Image_Pos_MouseDown(null, new MouseEventArgs(MouseButtons.None, 0, PTInit.Popup_ImagePosX, PTInit.Popup_ImagePosY, 0));
+			// Checking a radio button hands its Tag on through eRb_Image_Items_CheckedChanged.
+			foreach( RadioButton wkRb in ePnl_Image_DispType.Controls ) wkRb.Checked = ( (int)wkRb.Tag == PTInit.Popup_DispType );
+			eTrb_Image_Sec.Value = PTInit.Popup_ImageSec;
+			eTb_Image_Text.Text = ComUtil.ACodeToNewLineCode(PTInit.Popup_Text);
+			eTb_Image_Text.Font = PTInit.Popup_TextFont;
+			eTb_Image_Text.ForeColor = PTInit.Popup_TextForeColor;
+			eTb_Image_Text.BackColor = PTInit.Popup_TextBackColor;
+			//▼音
+			eChk_Sound.Checked = PTInit.Popup_UseSound;
+			foreach( RadioButton wkRb in ePnl_Sound_Type.Controls ) wkRb.Checked = ( (int)wkRb.Tag == PTInit.Popup_SoundType );
+			eTrb_Sound_Pitch.Value = PTInit.Popup_BeepPitch;
+			eTrb_Sound_Len.Value = PTInit.Popup_BeepLen;
+			eTb_Sound_File.Text = PTInit.Popup_SoundFile;
+			eTrb_Sound_Vol.Value = PTInit.Popup_SoundVol;
+			eTrb_Sound_Sec.Value = PTInit.Popup_SoundSec;
+			eChk_Sound_Loop.Checked = PTInit.Popup_SoundLoop;
+			//▼アプリケーション
+			eChk_App.Checked = PTInit.Popup_UseApp;
+			eTb_App_File.Text = PTInit.Popup_AppFile;
+			eTb_App_Param.Text = PTInit.Popup_AppParam;
 		}
 		//▼コントロールから保存領域へ転送
 		private void CtrlsToPTInit()

@@ -267,6 +267,20 @@ namespace Bradanex.PopupTimer {
 			eSx							= x - eCx;
 			eSy							= y - eCy;
 		}
+		private void SetPopupStart(){
+			// The window is placed before Popup shows it; eDispRect is the part OnPaint fills.
+			if(PTInit.Popup_DispType		== 2	){
+				// Starts with no size at the centre point, and GraduallyEnlarge grows it from there.
+				eDispRect				= new RectangleF(0, 0, 0, 0);
+				this.Bounds				= new Rectangle((int)(eSx + eCx), (int)(eSy + eCy), 0, 0);
+			}
+			else{
+				eDispRect				= new RectangleF(0, 0, ePopupBm.Width, ePopupBm.Height);
+				this.Bounds				= new Rectangle((int)eSx, (int)eSy, ePopupBm.Width, ePopupBm.Height);
+				// Starts transparent, and GraduallyClearly raises the opacity.
+				if(PTInit.Popup_DispType	== 3	) SetOpacity(0);
+			}
+		}
 		private void SetDispLoopCount(){
 			if(ePopupBm					== null	) return;
 
@@ -331,6 +345,21 @@ namespace Bradanex.PopupTimer {
 			else if(PTInit.Popup_DispType	== 3	) GraduallyClearly();
 
 			while(!eEscKeyWasPushed) Application.DoEvents();
+		}
+		private void GraduallyEnlarge(){
+			for(int i = 1; i <= eLoopGradCnt; i++){
+				Thread.Sleep(UNIT_MSEC_GRAD);
+				// Width and height grow by one step around the same centre, up to the whole bitmap
+				// at the last step.
+				float w					= eUnitGradW * i;
+				float h					= eUnitGradH * i;
+				eDispRect				= new RectangleF(0, 0, w, h);
+				this.Bounds				= Rectangle.Round(new RectangleF(eSx + eCx - w/2, eSy + eCy - h/2, w, h));
+				this.Refresh();
+				this.Activate();
+            	Application.DoEvents();
+				if(eEscKeyWasPushed				) return;
+			}
 		}
 		private void GraduallyClearly(){
 			for(int i = 1; i <= eLoopGrayInCnt; i++){

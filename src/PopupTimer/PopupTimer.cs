@@ -65,6 +65,7 @@ namespace Bradanex.PopupTimer {
 			//ログの設定値として設定
 			ComUtil.LogLevel = PTInit.Log_Level;
 			ComUtil.LogFolder = PTInit.Log_Folder;
+			ComUtil.LogName = PTInit.Log_Name;
 			ComUtil.LogWithMethodName = PTInit.Log_WithMethodName;
 			ComUtil.LogIsHtml = PTInit.Log_IsHtml;
 
@@ -94,8 +95,8 @@ namespace Bradanex.PopupTimer {
 			MessageBox.Show(errMsg, "CasAlarm", MessageBoxButtons.OK,
 				MessageBoxIcon.Error);	//エラーメッセージを出す
 
-			//アプリケーションの終了
-			Application.Exit();
+			//アプリケーションの終了（Application.Exitはメインフォームが閉じずに隠れるだけなので使わない）
+			Environment.Exit(1);
 		}
 
 	}//クラス定義の終わり
