@@ -23,10 +23,10 @@ namespace Bradanex.PopupTimer.Tests
 			return new PTMainForm(new string[0]);
 		}
 
-		//▼別スレッドがmsec後にClosePopupするまでポップアップする
-		static void PopupUntilClosed(PTPopupForm p, int msec)
+		//▼表示し終わったら（遅くてもmsec後に）別スレッドがClosePopupするまでポップアップする
+		static void PopupUntilClosed(PTPopupForm p, Func<bool> shown, int msec = 10000)
 		{
-			new Thread(() => { Thread.Sleep(msec); p.ClosePopup(); }).Start();
+			new Thread(() => { T.Wait(shown, msec); p.ClosePopup(); }).Start();
 			p.Popup();
 		}
 
@@ -51,7 +51,7 @@ namespace Bradanex.PopupTimer.Tests
 			Assert.Equal(RectangleF.Empty, T.Get<RectangleF>(p, "eDispRect"));
 			Assert.InRange(p.Width, 0, 2);
 			AssertCentredOnChosen(p.Bounds);
-			PopupUntilClosed(p, 1500);
+			PopupUntilClosed(p, () => p.Width >= bm.Width);
 			Assert.Equal(bm.Size, p.Size);
 			RectangleF shown = T.Get<RectangleF>(p, "eDispRect");
 			Assert.Equal(PointF.Empty, shown.Location);
@@ -63,7 +63,7 @@ namespace Bradanex.PopupTimer.Tests
 			PTInit.Popup_DispType = PTConst.POPUP_DISPTYPE_GRAYIN;
 			p = new PTPopupForm();
 			Assert.Equal(0, p.Opacity);
-			PopupUntilClosed(p, 1500);
+			PopupUntilClosed(p, () => p.Opacity >= 0.999);
 			Assert.Equal(1, p.Opacity, 3);
 			Assert.Equal(bm.Size, p.Size);
 			p.Dispose();
@@ -98,7 +98,7 @@ namespace Bradanex.PopupTimer.Tests
 			PTInit.Popup_SoundLoop = true;
 			PTUtil.SetVolume(0x12341234u);
 			PTPopupForm p = new PTPopupForm();
-			PopupUntilClosed(p, 1500);
+			PopupUntilClosed(p, () => false, 1500);
 			Assert.Equal(0x12341234u, PTUtil.GetVolume());
 			p.Dispose();
 			f.Dispose();
@@ -132,8 +132,7 @@ namespace Bradanex.PopupTimer.Tests
 			NotifyIcon icon = T.Get<NotifyIcon>(f, "notifyIcon1");
 			Icon on = T.Get<Icon>(f, "eIcn_TimerOn"), ope = T.Get<Icon>(f, "eIcn_TimerOpe");
 			bool sawOn = false, sawOpe = false;
-			T.Pump(() => { sawOn |= icon.Icon == on; sawOpe |= icon.Icon == ope; return false; }, 1200);
-			Assert.True(sawOn && sawOpe);
+			Assert.True(T.Pump(() => { sawOn |= icon.Icon == on; sawOpe |= icon.Icon == ope; return sawOn && sawOpe; }));
 
 			T.Call(f, "notifyIcon1_MouseDown", null, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
 			Assert.True(T.Pump(() => label.Text == "タイマー停止中" && T.Get<PTPopupForm>(f, "ePopupForm") == null));

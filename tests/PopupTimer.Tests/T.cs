@@ -25,6 +25,9 @@ namespace Bradanex.PopupTimer.Tests
 		//▼テスト用フォルダを作ってカレントにし、プログラムと同じ手順（PopupTimer.SetInit）で設定を読む
 		public static string Start(string ini, string btns = EMPTY_BTNS)
 		{
+			// 前のテストのフォントはここで解放させる（libgdiplusはフォントの解放と作成が同時だと落ちる）
+			GC.Collect();
+			GC.WaitForPendingFinalizers();
 			string dir = Path.Combine(Path.GetTempPath(), "CasAlarmTest" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(dir);
 			File.WriteAllText(Path.Combine(dir, "CasAlarm.ini"), ini.Replace("{dir}", dir));
@@ -69,12 +72,14 @@ namespace Bradanex.PopupTimer.Tests
 		//▼条件が満たされるまでメッセージを処理しながら待つ
 		public static bool Pump(Func<bool> done, int msec = 5000)
 		{
+			return Wait(() => { Application.DoEvents(); return done(); }, msec);
+		}
+
+		//▼条件が満たされるまで待つ
+		public static bool Wait(Func<bool> done, int msec)
+		{
 			DateTime end = DateTime.Now.AddMilliseconds(msec);
-			while (!done() && DateTime.Now < end)
-			{
-				Application.DoEvents();
-				Thread.Sleep(10);
-			}
+			while (!done() && DateTime.Now < end) Thread.Sleep(10);
 			return done();
 		}
 
