@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using System.Xml;
 using Xunit;
@@ -143,6 +142,8 @@ namespace Bradanex.PopupTimer.Tests
 				Assert.False(icon.Visible);
 				Assert.Equal(before.Replace("SpecType=1", "SpecType=2"), File.ReadAllText("CasAlarm.ini").TrimStart('\uFEFF'));
 			});
+			// MonoのExitThreadは、最初に画面を作ったスレッド（テストのスレッド）に終了メッセージを送るので、ここで受け取る
+			Application.DoEvents();
 		}
 
 		[Fact]
@@ -153,8 +154,8 @@ namespace Bradanex.PopupTimer.Tests
 			T.Call(f, "eMenu_Help_Version_Click", null, EventArgs.Empty);
 			Bradanex.Com.Forms.RTBConfirmBox box = f.OwnedForms.OfType<Bradanex.Com.Forms.RTBConfirmBox>().Single();
 			Assert.True(box.Visible);
-			string version = typeof(PTMainForm).Assembly.GetCustomAttribute<AssemblyInformationalVersionAttribute>().InformationalVersion;
-			Assert.Contains("Version ： " + version, box.Rtb.Text);
+			// 版はApplication.ProductVersion（起動したexeの版）
+			Assert.Matches("\r\nVersion ： [0-9][^\r]*\r\n", box.Rtb.Text);
 			Assert.Contains("http://homepage.example/CasAlarm.html", box.Rtb.Text);
 			box.Close();
 			f.Dispose();
