@@ -25,7 +25,7 @@ namespace Bradanex.PopupTimer.Tests
 		//▼テスト用フォルダを作ってカレントにし、プログラムと同じ手順（PopupTimer.SetInit）で設定を読む
 		public static string Start(string ini, string btns = EMPTY_BTNS)
 		{
-			// 前のテストのフォントはここで解放させる（libgdiplusはフォントの解放と作成が同時だと落ちる）
+			// 前のテストのフォントはここで解放させる（libgdiplusはフォントの解放で時々落ちるので、テスト中に重ならないように）
 			GC.Collect();
 			GC.WaitForPendingFinalizers();
 			string dir = Path.Combine(Path.GetTempPath(), "CasAlarmTest" + Guid.NewGuid().ToString("N"));
