@@ -48,7 +48,7 @@ namespace Bradanex.PopupTimer.Tests
 		[Fact]
 		public void IniReaderGivesTypedValuesOrDefaults()
 		{
-			string dir = T.Start(T.BASE_INI);
+			T.Start(T.BASE_INI);
 			File.WriteAllText("t.ini", "# Int=0\r\n[Main]\r\nInt=42\r\nBad=abc\r\nBool=yes\r\nEmpty=\r\nColor=0x00ff0000\r\nName=red\r\n" +
 				"Font=DejaVu Sans,12,Bold+Italic+\r\nInt=7\r\n[Other]\r\nA=1\r\nB=x=y\r\n");
 			IniReader ir = new IniReader("t.ini");

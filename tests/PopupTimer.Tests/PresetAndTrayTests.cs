@@ -36,7 +36,7 @@ namespace Bradanex.PopupTimer.Tests
 		[Fact]
 		public void PresetsAreMadeRemovedReorderedAndKeptAcrossRuns()
 		{
-			string dir = T.Start(T.BASE_INI);
+			T.Start(T.BASE_INI);
 			PTMainForm f = T.OpenMainForm();
 			SetCombos(f, "Span", "00", "05", "00");
 			T.Get<Button>(f, "eBtn_Span_MakeBtn").PerformClick();
@@ -72,7 +72,7 @@ namespace Bradanex.PopupTimer.Tests
 		[Fact]
 		public void AllZeroSpanIsRefusedWithErrorBox()
 		{
-			string dir = T.Start(T.BASE_INI);
+			T.Start(T.BASE_INI);
 			PTMainForm f = T.OpenMainForm();
 			T.AnswerMessageBox("OK");
 			T.Get<Button>(f, "eBtn_Span_MakeBtn").PerformClick();
