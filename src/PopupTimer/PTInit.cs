@@ -6,7 +6,7 @@ namespace Bradanex.PopupTimer {
 
 	//クラスのフィールドにはデフォルト値を書いています
 	public class PTInit : IniSetter {
-		//ログの詳細度　0=ログファイルなし
+		//ログの詳細度　0=エラーのみ
 		protected static int _Log_Level;
 
 		//ログファイルを保存するフォルダ　最後の\なし

@@ -1649,8 +1649,8 @@ namespace Bradanex.PopupTimer
 			if(res != DialogResult.Yes) return;
 			
 			// Aborts only a thread that is still running. If the popup has already started, the
-			// abort can land inside Popup and skip the re-enable and cleanup steps that follow it
-			// in TimerOpe.
+			// abort lands in TimerOpe's wait for Popup and skips the re-enable and cleanup steps
+			// that follow it.
 			if(this.eTimerThread != null && this.eTimerThread.IsAlive)
 				this.eTimerThread.Abort();
 			// ePopupForm is created at the start of TimerOpe and set to null at its end, so this
@@ -1770,10 +1770,10 @@ namespace Bradanex.PopupTimer
 		//タイマーのスレッド：ポップアップフォーム設定を参照してポップアップ開始
 		private void TimerOpe()
 		{
-			// Runs on a worker thread. The popup form is built here rather than on the UI thread,
+			// Runs on a worker thread. The popup form is built, shown and closed on the UI thread,
 			// and every change to main-form controls is marshalled through Invoke because controls
 			// may only be touched from the thread that created them.
-			this.ePopupForm = new PTPopupForm();
+			this.Invoke((MethodInvoker)delegate{ this.ePopupForm = new PTPopupForm(); });
 			// Blocks this thread for the whole interval. Stopping early relies on TimerStopOpe
 			// aborting the thread while it sleeps; nothing else wakes it.
 			Thread.Sleep(this.eInterval);
@@ -1783,14 +1783,14 @@ namespace Bradanex.PopupTimer
 			// options cannot change under an active alert. They are enabled again before the
 			// off-timer control reset.
 			this.Invoke(this.eSetAllCtrlsEnabled, false);
-			// Runs on this worker thread and only returns when the alert ends. The Invoke calls
-			// after it wait until then.
-			this.ePopupForm.Popup();
+			// Runs on the UI thread, which pumps the messages until the alert ends. This worker
+			// thread waits in Invoke until then.
+			this.Invoke(new MethodInvoker(this.ePopupForm.Popup));
 			this.Invoke(this.eSetAllCtrlsEnabled, true);				
 			this.Invoke(this.eSetControlsOffTimer);
 
-			this.ePopupForm.Close();
-			this.ePopupForm.Dispose();
+			this.Invoke(new MethodInvoker(this.ePopupForm.Close));
+			this.Invoke(new MethodInvoker(this.ePopupForm.Dispose));
 			this.ePopupForm = null;
 		}
 	}

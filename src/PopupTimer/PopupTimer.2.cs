@@ -82,6 +82,7 @@ namespace Bradanex.PopupTimer {
 		private const int 	UNIT_MSEC_GRAD			= 20;
 		private const int 	UNIT_MSEC_GRAYIN		= 50;
 		private const int 	UNIT_MSEC_GRADS			= 50;
+		private const int 	UNIT_MSEC_WAIT			= 10;	//	ワーカースレッドの待ち間隔（メッセージはPopupを呼んだUIスレッドだけが処理する）
 		//*********************        private         **************************************************************************
 		Bitmap				ePopupBm;
 
@@ -155,10 +156,12 @@ namespace Bradanex.PopupTimer {
 		}
 		//*********************        public         ****************************************************************************
 		public void Popup(){
-			if(PTInit.Popup_UseApp			) eAppThread.Start();
-
 			this.Show();
 			this.Activate();
+
+			// AppOpe shows its error box through this form on this thread, so the form is shown
+			// first and kept until AppOpe ends (it may end before the waits below begin).
+			if(PTInit.Popup_UseApp			) eAppThread.Start();
 
 			if(PTInit.Popup_UseImage && !eNotUseImage	) eImageThread.Start();
 
@@ -175,6 +178,7 @@ namespace Bradanex.PopupTimer {
 
 			// The UI message loop is pumped while waiting so the KeyDown and Closed handlers can
 			// still set the Escape flag that ends the worker loops.
+			if(eAppThread	!= null						) while(eAppThread.IsAlive) Application.DoEvents();
 			if(eImageThread	!= null						) while(eImageThread.IsAlive) Application.DoEvents();
 			if(eBeepThread	!= null						) while(eBeepThread.IsAlive) Application.DoEvents();
 			if(eSoundThread	!= null						) while(eSoundThread.IsAlive) Application.DoEvents();
@@ -337,14 +341,14 @@ namespace Bradanex.PopupTimer {
 				beepSet[0, 0]			= 2000;
 				beepSet[0, 1]			= 100;
 				ComUtil.Beeps(beepSet);
-				MessageBox.Show("指定されたアプリケーションが実行できませんでした。", "アプリケーション実行", MessageBoxButtons.OK, MessageBoxIcon.Error);
+				this.Invoke((MethodInvoker)delegate{ MessageBox.Show("指定されたアプリケーションが実行できませんでした。", "アプリケーション実行", MessageBoxButtons.OK, MessageBoxIcon.Error); });
 			}
 		}
 		private void ImageOpe(){
 			if(PTInit.Popup_DispType		== 2	) GraduallyEnlarge();
 			else if(PTInit.Popup_DispType	== 3	) GraduallyClearly();
 
-			while(!eEscKeyWasPushed) Application.DoEvents();
+			while(!eEscKeyWasPushed) Thread.Sleep(UNIT_MSEC_WAIT);
 		}
 		private void GraduallyEnlarge(){
 			for(int i = 1; i <= eLoopGradCnt; i++){
@@ -357,7 +361,6 @@ namespace Bradanex.PopupTimer {
 				this.Bounds				= Rectangle.Round(new RectangleF(eSx + eCx - w/2, eSy + eCy - h/2, w, h));
 				this.Refresh();
 				this.Activate();
-            	Application.DoEvents();
 				if(eEscKeyWasPushed				) return;
 			}
 		}
@@ -368,13 +371,12 @@ namespace Bradanex.PopupTimer {
 				this.Opacity			= eUnitGrayInP * i;
 				this.Refresh();
 				this.Activate();
-            	Application.DoEvents();
 				if(eEscKeyWasPushed				) return;
 			}
 		}
 		private void BeepOpe(){
 			ComUtil.Beeps(eBeepSet);
-			while(!eEscKeyWasPushed) Application.DoEvents();
+			while(!eEscKeyWasPushed) Thread.Sleep(UNIT_MSEC_WAIT);
 		}
 		private void SoundOpe(){
 			// The current volume is saved so it can be restored after the popup ends, on both the
@@ -386,7 +388,7 @@ namespace Bradanex.PopupTimer {
 				if(PTInit.Popup_SoundSec 	!= 0			) eSoundVolThread.Start();
 				while(!eEscKeyWasPushed) {
 					if(PTInit.Popup_SoundLoop		) this.Activate();
-            		Application.DoEvents();
+            		Thread.Sleep(UNIT_MSEC_WAIT);
 				}			
 				// Only looping playback needs an explicit stop; a single play is left to finish.
 				if(PTInit.Popup_SoundLoop		) PTUtil.StopSound();
@@ -405,7 +407,6 @@ namespace Bradanex.PopupTimer {
 				// The ramp goes from zero up to one step below the full volume, since i stops at
 				// the step count minus one.
 				PTUtil.SetVolume(eUnitVol * i);
-            	Application.DoEvents();
 				if(eEscKeyWasPushed			) return;
 			}
 		}

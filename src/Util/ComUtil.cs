@@ -34,7 +34,7 @@ namespace Bradanex.Util
 
         #region ログの設定値
 
-        /// <summary>ログの詳細度　0=ログファイルなし</summary>
+        /// <summary>ログの詳細度</summary>
         public static int LogLevel = 0;
 
         /// <summary>
@@ -84,8 +84,7 @@ namespace Bradanex.Util
         /// <param name="level">詳細度（LogLevel以下なら書き出す）</param>
         public static void WriteLog(string text, int level)
         {
-            // LogLevelが0ならログファイルは作らない
-            if (LogLevel == 0 || level > LogLevel) return;
+            if (level > LogLevel) return;
             TraceWriter.WriteLine(text);
         }
 

@@ -33,10 +33,12 @@ namespace Bradanex.PopupTimer.Tests
 			Assert.DoesNotContain("level-3 line", text);
 			Assert.DoesNotContain("SetInit", text);
 
-			// 0はログファイルなし
+			// 0でもエラー（詳細度0）は書き、設定値（詳細度1）は書かない
 			dir = T.Start(T.BASE_INI + "[Log]\r\nLevel=0\r\nFolder={dir}\r\nName=cas.log\r\n");
 			ComUtil.WriteLog("error line", 0);
-			Assert.False(File.Exists(Path.Combine(dir, "cas.log")));
+			text = ReadShared(Path.Combine(dir, "cas.log"));
+			Assert.Contains("error line", text);
+			Assert.DoesNotContain("[Log_Name", text);
 
 			// html形式で、書き出したメソッド名つき
 			dir = T.Start(T.BASE_INI + "[Log]\r\nLevel=1\r\nFolder={dir}\r\nName=cas\r\nWithMethodName=True\r\nIsHtml=True\r\n");

@@ -105,7 +105,7 @@ namespace Bradanex.PopupTimer.Tests
 		}
 
 		[Fact]
-		public void ApplicationIsStartedWithItsParameters()
+		public void ApplicationIsStartedWithItsParametersOrErrorBoxIsShown()
 		{
 			PTMainForm f = TextOnly(PTConst.POPUP_DISPTYPE_SUD);
 			PTInit.Popup_UseImage = false;
@@ -116,6 +116,19 @@ namespace Bradanex.PopupTimer.Tests
 			p.Popup();
 			Assert.True(T.Pump(() => File.Exists("app.txt") && File.ReadAllText("app.txt") == "started\n"));
 			p.Dispose();
+
+			// 実行できなければ、ポップアップのスレッドでエラーボックスを出し、閉じるまでポップアップを続ける
+			PTInit.Popup_AppFile = "missing-app";
+			p = new PTPopupForm();
+			bool boxOnPopupThread = false;
+			T.WhenShown(b => b.GetType().DeclaringType == typeof(MessageBox), b =>
+			{
+				boxOnPopupThread = !b.InvokeRequired;
+				foreach (Control c in b.Controls) if (c is Button) ((Button)c).PerformClick();
+			});
+			p.Popup();
+			Assert.True(boxOnPopupThread);
+			p.Dispose();
 			f.Dispose();
 		}
 
@@ -123,19 +136,22 @@ namespace Bradanex.PopupTimer.Tests
 		public void SpanTimerPopupBlinksTrayIconAndTrayClickEndsIt()
 		{
 			PTMainForm f = TextOnly(PTConst.POPUP_DISPTYPE_SUD);
-			T.Get<ComboBox>(f, "eCb_Span_S").Text = "01";
-			T.Call(f, "eBtn_Span_Set_Click", null, EventArgs.Empty);
 			Label label = T.Get<Label>(f, "label11");
 			Panel panel = T.Get<Panel>(f, "panel1");
-			Assert.True(T.Pump(() => label.Text == "ポップアップ中(クリックで停止)" && !panel.Enabled));
-
 			NotifyIcon icon = T.Get<NotifyIcon>(f, "notifyIcon1");
 			Icon on = T.Get<Icon>(f, "eIcn_TimerOn"), ope = T.Get<Icon>(f, "eIcn_TimerOpe");
-			bool sawOn = false, sawOpe = false;
-			Assert.True(T.Pump(() => { sawOn |= icon.Icon == on; sawOpe |= icon.Icon == ope; return sawOn && sawOpe; }));
-
-			T.Call(f, "notifyIcon1_MouseDown", null, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
-			Assert.True(T.Pump(() => label.Text == "タイマー停止中" && T.Get<PTPopupForm>(f, "ePopupForm") == null));
+			bool sawOn = false, sawOpe = false, onUiThread = false;
+			Form popup = null;
+			DateTime giveUp = DateTime.Now.AddSeconds(8);
+			// ポップアップ中はUIスレッドのPopupがメッセージを処理するので、点滅の確認とトレイのクリックはその中で動くタイマーで行う
+			T.WhenShown(p => p is PTPopupForm && (label.Text == "ポップアップ中(クリックで停止)" && !panel.Enabled
+				&& (sawOn |= icon.Icon == on) & (sawOpe |= icon.Icon == ope) || DateTime.Now > giveUp),
+				p => { popup = p; onUiThread = !p.InvokeRequired; T.Call(f, "notifyIcon1_MouseDown", null, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)); });
+			T.Get<ComboBox>(f, "eCb_Span_S").Text = "01";
+			T.Call(f, "eBtn_Span_Set_Click", null, EventArgs.Empty);
+			Assert.True(T.Pump(() => label.Text == "タイマー停止中" && T.Get<PTPopupForm>(f, "ePopupForm") == null, 10000));
+			Assert.True(sawOn && sawOpe && onUiThread);
+			Assert.False(popup.IsHandleCreated);
 			Assert.True(panel.Enabled);
 			Assert.False(T.Get<Button>(f, "eBtn_Stop").Enabled);
 			Assert.Same(T.Get<Icon>(f, "eIcn_TimerOff"), icon.Icon);
