@@ -1320,9 +1320,9 @@ namespace Bradanex.PopupTimer
 				this.eXmlDoc.Load(path);
 			}catch(Exception e){
 				// If the file is missing or cannot be parsed, no preset buttons are built and
-				// eXmlDoc keeps no root. Creating or removing a button later would then fail on
-				// DocumentElement.
+				// eXmlDoc starts empty, so buttons made now are saved to a new file at quit.
 				Bradanex.Util.ComUtil.WriteLog("ボタン情報ファイル：" + path + "\r\n" + e.ToString(), 0);
+				this.eXmlDoc.LoadXml("<btns><span /><time /></btns>");
 				return;
 			}
 
@@ -1441,6 +1441,7 @@ namespace Bradanex.PopupTimer
 
 			Graphics grf      = btn.CreateGraphics();
 			SizeF    size     = grf.MeasureString(label, btn.Font);
+			grf.Dispose();
 			// Sizes the button to its caption plus 10 px of padding, so long labels widen the row
 			// and can widen the form through LineupBtns.
 			btn.Width         = (int)size.Width + 10;
@@ -1582,16 +1583,18 @@ namespace Bradanex.PopupTimer
 					eltName = "time";
 				}	
 
+				int srcIdx = pnl.Controls.GetChildIndex(srcBtn);
 				int dstIdx = pnl.Controls.GetChildIndex(dstBtn);
 				// Reorders the panel's Controls, which LineupBtns uses as left-to-right order. The
 				// XML elements are then moved the same way so the saved order matches what is
-				// shown.
+				// shown: a button dropped on one to its right goes after it, to its left before it.
 				pnl.Controls.SetChildIndex(srcBtn, dstIdx);
 				this.LineupBtns(specType);
 
 				XmlElement src = ((BtnInfo)srcBtn.Tag).BtnTag;
 				XmlElement dst = ((BtnInfo)dstBtn.Tag).BtnTag;
-				((XmlElement)this.eXmlDoc.DocumentElement[eltName]).InsertBefore(src, dst);
+				if(srcIdx < dstIdx) ((XmlElement)this.eXmlDoc.DocumentElement[eltName]).InsertAfter(src, dst);
+				else                ((XmlElement)this.eXmlDoc.DocumentElement[eltName]).InsertBefore(src, dst);
 				this.eBtnsWereModified = true;
 			}
 		}

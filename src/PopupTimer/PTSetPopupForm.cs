@@ -254,6 +254,7 @@ namespace Bradanex.PopupTimer
 			// Null is returned when the dialog is cancelled or no file was picked; callers treat
 			// null as no change.
 			if( dlg.ShowDialog() == DialogResult.OK && 0 < dlg.FileNames.Length ) wkSelectedPath = dlg.FileName;
+			dlg.Dispose();
 			return wkSelectedPath;
 		}
 		//▼フォントダイアログ
@@ -261,11 +262,12 @@ namespace Bradanex.PopupTimer
 		{
 			Font wkFont = null;
 			try{
-				FontDialog dlg = new FontDialog();
-				// Limit the dialog to fonts with script support so the Japanese text can be shown.
-				dlg.ScriptsOnly = true;
-				dlg.Font = eTb_Image_Text.Font;
-				if( dlg.ShowDialog() == DialogResult.OK ) wkFont = dlg.Font;
+				using( FontDialog dlg = new FontDialog() ){
+					// Limit the dialog to fonts with script support so the Japanese text can be shown.
+					dlg.ScriptsOnly = true;
+					dlg.Font = eTb_Image_Text.Font;
+					if( dlg.ShowDialog() == DialogResult.OK ) wkFont = dlg.Font;
+				}
 			}catch( Exception eEx ){
 				// A failed font dialog is logged and reported, and null returned so the current
 				// font is kept.
@@ -286,6 +288,7 @@ namespace Bradanex.PopupTimer
 			if( label == "前景色" ) dlg.Color = eTb_Image_Text.ForeColor;
 			else if( label == "背景色" ) dlg.Color = eTb_Image_Text.BackColor;
 			if( dlg.ShowDialog() == DialogResult.OK ) wkColor = dlg.Color;
+			dlg.Dispose();
 			return wkColor;
 		}
 		//▼保存領域からコントロールへ転送

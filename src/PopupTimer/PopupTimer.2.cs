@@ -101,7 +101,7 @@ namespace Bradanex.PopupTimer {
 		uint				eCurrentVol;
 		int					eSoundVol;
 		int					eLoopGradSCnt;
-		int					eUnitVol;
+		float				eUnitVol;
 
 		Thread				eAppThread;
 		Thread				eImageThread;
@@ -217,6 +217,8 @@ namespace Bradanex.PopupTimer {
 		private void DrawTextOnImage(){
 			if(PTInit.Popup_Text		== string.Empty			) return;
 
+			SolidBrush backBrush		= new SolidBrush(PTInit.Popup_TextBackColor);
+			SolidBrush foreBrush		= new SolidBrush(PTInit.Popup_TextForeColor);
 			string strOnImg				= ComUtil.ACodeToNewLineCode(PTInit.Popup_Text);
 			Graphics myGraphics;
 
@@ -232,8 +234,8 @@ namespace Bradanex.PopupTimer {
 				Bitmap bm				= new Bitmap(w, h);
 				myGraphics				= Graphics.FromImage(bm);
 
-				myGraphics.FillRectangle(	new SolidBrush(PTInit.Popup_TextBackColor), 0, 0, w, h);
-				myGraphics.DrawString(		strOnImg, PTInit.Popup_TextFont, new SolidBrush(PTInit.Popup_TextForeColor), 0, 0);
+				myGraphics.FillRectangle(	backBrush, 0, 0, w, h);
+				myGraphics.DrawString(		strOnImg, PTInit.Popup_TextFont, foreBrush, 0, 0);
 				myGraphics.Dispose();
 				ePopupBm				= bm;
 			}
@@ -254,10 +256,12 @@ namespace Bradanex.PopupTimer {
 				int w					= (int)sizeF.Width;
 				int h					= (int)sizeF.Height;
 
-				myGraphics.FillRectangle(	new SolidBrush(PTInit.Popup_TextBackColor), 0, 0, w, h);
-				myGraphics.DrawString(		strOnImg, PTInit.Popup_TextFont, new SolidBrush(PTInit.Popup_TextForeColor), 0, 0);
+				myGraphics.FillRectangle(	backBrush, 0, 0, w, h);
+				myGraphics.DrawString(		strOnImg, PTInit.Popup_TextFont, foreBrush, 0, 0);
 				myGraphics.Dispose();
 			}
+			backBrush.Dispose();
+			foreBrush.Dispose();
 		}
 		private void CalculatePopupPos(){
 			if(ePopupBm					== null	) return;
@@ -319,10 +323,10 @@ namespace Bradanex.PopupTimer {
 		private void SetPlayLoopCount(){
 			if(PTInit.Popup_SoundSec 		== 0	) eSoundVol				= PTInit.Popup_SoundVol;
 			else{
-				// Number of 50 ms volume steps; 4 seconds gives 80. Integer division can make the
-				// step zero when the volume is below the step count.
+				// Number of 50 ms volume steps; 4 seconds gives 80, each adding one 80th of the
+				// volume.
 				eLoopGradSCnt				= PTInit.Popup_SoundSec * 1000 / UNIT_MSEC_GRADS;
-				eUnitVol					= PTInit.Popup_SoundVol	/ eLoopGradSCnt;
+				eUnitVol					= (float)PTInit.Popup_SoundVol	/ (float)eLoopGradSCnt;
 				eSoundVolThread				= new Thread(new ThreadStart(SoundVolOpe));
 				// Playback starts silent and SoundVolOpe raises it.
 				eSoundVol					= 0;
@@ -358,9 +362,12 @@ namespace Bradanex.PopupTimer {
 				float w					= eUnitGradW * i;
 				float h					= eUnitGradH * i;
 				eDispRect				= new RectangleF(0, 0, w, h);
-				this.Bounds				= Rectangle.Round(new RectangleF(eSx + eCx - w/2, eSy + eCy - h/2, w, h));
-				this.Refresh();
-				this.Activate();
+				// The window itself is changed on the thread that shows it.
+				this.Invoke((MethodInvoker)delegate{
+					this.Bounds			= Rectangle.Round(new RectangleF(eSx + eCx - w/2, eSy + eCy - h/2, w, h));
+					this.Refresh();
+					this.Activate();
+				});
 				if(eEscKeyWasPushed				) return;
 			}
 		}
@@ -368,9 +375,11 @@ namespace Bradanex.PopupTimer {
 			for(int i = 1; i <= eLoopGrayInCnt; i++){
 				Thread.Sleep(UNIT_MSEC_GRAYIN);
 				// Opacity rises from one step up to 1 at the last step.
-				this.Opacity			= eUnitGrayInP * i;
-				this.Refresh();
-				this.Activate();
+				this.Invoke((MethodInvoker)delegate{
+					this.Opacity		= eUnitGrayInP * i;
+					this.Refresh();
+					this.Activate();
+				});
 				if(eEscKeyWasPushed				) return;
 			}
 		}
@@ -387,11 +396,13 @@ namespace Bradanex.PopupTimer {
 				// The volume ramp starts only after playback has begun.
 				if(PTInit.Popup_SoundSec 	!= 0			) eSoundVolThread.Start();
 				while(!eEscKeyWasPushed) {
-					if(PTInit.Popup_SoundLoop		) this.Activate();
+					if(PTInit.Popup_SoundLoop		) this.Invoke(new MethodInvoker(this.Activate));
             		Thread.Sleep(UNIT_MSEC_WAIT);
 				}			
 				// Only looping playback needs an explicit stop; a single play is left to finish.
 				if(PTInit.Popup_SoundLoop		) PTUtil.StopSound();
+				// The ramp is let end first, so it can't set a ramp volume after the restore below.
+				if(PTInit.Popup_SoundSec 	!= 0			) eSoundVolThread.Join();
 			}
 			else				{
 				// If the sound file cannot be played, the configured beep is used instead.
@@ -404,9 +415,8 @@ namespace Bradanex.PopupTimer {
 		private void SoundVolOpe(){
 			for(int i = 0; i < eLoopGradSCnt; i++){
 				Thread.Sleep(UNIT_MSEC_GRADS);
-				// The ramp goes from zero up to one step below the full volume, since i stops at
-				// the step count minus one.
-				PTUtil.SetVolume(eUnitVol * i);
+				// The ramp rises one step each time, up to the full volume at the last step.
+				PTUtil.SetVolume((int)Math.Round(eUnitVol * (i + 1)));
 				if(eEscKeyWasPushed			) return;
 			}
 		}

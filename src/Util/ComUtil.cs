@@ -27,7 +27,7 @@ namespace Bradanex.Util
         /// </summary>
         static ComUtil()
         {
-            TraceWriter.FrameIdxInc = 2;
+            TraceWriter.FrameIdxInc = 1;
         }
 
         #endregion

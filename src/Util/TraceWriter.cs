@@ -51,7 +51,7 @@ namespace Bradanex.Util
 		private static bool   eWithMethodName = false;
 		private static bool   eIsHTML = false;
 		private static bool	  eWithIndent = false;
-		private static int	  eFrameIdx = 1;
+		private static int	  eFrameIdx = 2;
 		private static TextWriterTraceListener eTwtl = null;
 					
 		private static string eIndentForNest = string.Empty;
@@ -103,8 +103,9 @@ namespace Bradanex.Util
 			{
 				string encodingName = value;
 				eEncoding = System.Text.Encoding.GetEncoding(encodingName);
-				// Clearing the listener makes the next write reopen the file with the new
-				// settings.
+				// Closing and clearing the listener makes the next write reopen the file with the
+				// new settings.
+				if (eTwtl != null) eTwtl.Close();
 				eTwtl = null;
 			}
 		}
@@ -140,6 +141,8 @@ namespace Bradanex.Util
 			set 
 			{
 				eNewLine = value;
+				SetParenthesesEtc();
+				if (eTwtl != null) eTwtl.Close();
 				eTwtl = null;
 			}
 		}
@@ -196,6 +199,7 @@ namespace Bradanex.Util
 				{
 					eOutFileFullName += HTML_FILE_EXT_1;
 				}
+				if (eTwtl != null) eTwtl.Close();
 				eTwtl = null;
 			}
 			catch
@@ -289,7 +293,8 @@ namespace Bradanex.Util
 					else
 					{
 						int d = ind.Length;
-						for (int i = 0; i > fc; i--)
+						// The indent stops at none when the write comes from above the first one.
+						for (int i = 0; i > fc && eIndentForNest.Length >= d; i--)
 						{
 							eIndentForNest = eIndentForNest.Substring(d);
 						}

@@ -925,7 +925,6 @@ namespace Bradanex.Util
                 // iniから読み込んでいる値も比較して変更チェックを行う
                 System.Reflection.FieldInfo ofld = (System.Reflection.FieldInfo)SaveFields["_" + fldNm];
                 object ofldVal = ofld.GetValue(null);
-                // vl is dereferenced, so a field that is null throws NullReferenceException.
                 if (FieldIsUpdated(fldVal, ofldVal))
                 {
                     // 更新されていたらcvorsにiniデータ書き込み用のリフレクションオブジェクトを格納していく
@@ -1004,6 +1003,8 @@ namespace Bradanex.Util
         /// <returns>true:変更あり / false:変更なし</returns>
         private static bool FieldIsUpdated(object vl, object svl)
         {
+            // nullの場合（nullは書き出さない）
+            if (vl == null || svl == null) return vl != svl;
             // fontの編集をする場合
             if (vl.GetType().Name == "Font") return !ComUtil.FontsAreEquivalent((Font)vl, (Font)svl);
             // その他の場合
@@ -1375,15 +1376,18 @@ namespace Bradanex.Util
         /// <param name="val">書き込む値</param>
         public void SetValue(string sec, string key, string val)
         {
-            // One read, update and write cycle per call. Every failure is swallowed here, so
-            // callers cannot tell whether the value was stored.
+            // One read, update and write cycle per call. Every failure is logged and swallowed
+            // here, so callers cannot tell whether the value was stored.
             try
             {
                 ReadAll();
                 UpdateText(sec, key, val);
                 WriteAll();
             }
-            catch { }
+            catch (Exception ex)
+            {
+                ComUtil.WriteLog(ex.ToString(), 0);
+            }
         }
 
         /// <summary>
@@ -1422,7 +1426,10 @@ namespace Bradanex.Util
                 }
                 WriteAll();
             }
-            catch { }
+            catch (Exception ex)
+            {
+                ComUtil.WriteLog(ex.ToString(), 0);
+            }
         }
         #endregion
 
@@ -1660,7 +1667,10 @@ namespace Bradanex.Util
                 DeleteSectionFromText(section);
                 WriteAll();
             }
-            catch { }
+            catch (Exception ex)
+            {
+                ComUtil.WriteLog(ex.ToString(), 0);
+            }
         }
 
         /// <summary>

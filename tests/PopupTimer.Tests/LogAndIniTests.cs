@@ -39,12 +39,25 @@ namespace Bradanex.PopupTimer.Tests
 			text = ReadShared(Path.Combine(dir, "cas.log"));
 			Assert.Contains("error line", text);
 			Assert.DoesNotContain("[Log_Name", text);
+			// 書き出したあとで文字コードを設定し直しても書き続ける
+			TraceWriter.Encoding = "Shift_JIS";
+			ComUtil.WriteLog("after encoding", 0);
+			Assert.Contains("after encoding", ReadShared(Path.Combine(dir, "cas.log")));
 
 			// html形式で、書き出したメソッド名つき
 			dir = T.Start(T.BASE_INI + "[Log]\r\nLevel=1\r\nFolder={dir}\r\nName=cas\r\nWithMethodName=True\r\nIsHtml=True\r\n");
 			text = ReadShared(Path.Combine(dir, "cas.html"));
 			Assert.Contains("<TR><TD NOWRAP>", text);
 			Assert.Contains("Bradanex.PopupTimer.PopupTimer#Void SetInit()", text);
+
+			// 字下げつきで、最初より浅い所から書いても落とさない
+			TraceWriter.WithIndent = true;
+			Action<int> nested = null;
+			nested = n => { if (n == 0) ComUtil.WriteLog("nested line", 0); else nested(n - 1); };
+			nested(3);
+			ComUtil.WriteLog("shallow line", 0);
+			TraceWriter.WithIndent = false;
+			Assert.Contains("shallow line", ReadShared(Path.Combine(dir, "cas.html")));
 		}
 
 		[Fact]
@@ -98,7 +111,10 @@ namespace Bradanex.PopupTimer.Tests
 			string dir = T.Start(T.BASE_INI);
 			PTInit.Popup_Text = "one\r\ntwo";
 			PTInit.Popup_TextFont = new Font(PTInit.Popup_TextFont.FontFamily, PTInit.Popup_TextFont.Size);
+			// nullの設定値は書かずに、ほかの変更を書く
+			PTInit.Popup_AppParam = null;
 			IniSetter.WriteInitVals();
+			PTInit.Popup_AppParam = string.Empty;
 			// 同じ内容の新しいフォントは変更なしとして書かない
 			Assert.Equal(T.BASE_INI.Replace("{dir}", dir).Replace("Text=CasAlarm", "Text=one<BR>two"), File.ReadAllText("CasAlarm.ini").TrimStart('\uFEFF'));
 

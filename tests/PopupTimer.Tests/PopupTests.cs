@@ -36,6 +36,17 @@ namespace Bradanex.PopupTimer.Tests
 			return new PointF(84f * PTConst.SCREEN_W / 168f, 62f * PTConst.SCREEN_H / 125f);
 		}
 
+		//▼ウィンドウの位置と大きさを、表示したスレッド以外で変えたかを記録するポップアップ
+		class BoundsProbe : PTPopupForm
+		{
+			public bool OffThread;
+			protected override void SetBoundsCore(int x, int y, int width, int height, BoundsSpecified specified)
+			{
+				OffThread |= InvokeRequired;
+				base.SetBoundsCore(x, y, width, height, specified);
+			}
+		}
+
 		static void AssertCentredOnChosen(Rectangle r)
 		{
 			Assert.InRange(r.Left + r.Width / 2f - Chosen().X, -1, 1);
@@ -46,12 +57,13 @@ namespace Bradanex.PopupTimer.Tests
 		public void GrowingAndFadingEndWithWholeBitmapCentredOnChosenPoint()
 		{
 			PTMainForm f = TextOnly(PTConst.POPUP_DISPTYPE_GRAD);
-			PTPopupForm p = new PTPopupForm();
+			PTPopupForm p = new BoundsProbe();
 			Bitmap bm = T.Get<Bitmap>(p, "ePopupBm");
 			Assert.Equal(RectangleF.Empty, T.Get<RectangleF>(p, "eDispRect"));
 			Assert.InRange(p.Width, 0, 2);
 			AssertCentredOnChosen(p.Bounds);
 			PopupUntilClosed(p, () => p.Width >= bm.Width);
+			Assert.False(((BoundsProbe)p).OffThread);
 			Assert.Equal(bm.Size, p.Size);
 			RectangleF shown = T.Get<RectangleF>(p, "eDispRect");
 			Assert.Equal(PointF.Empty, shown.Location);
@@ -96,9 +108,21 @@ namespace Bradanex.PopupTimer.Tests
 			PTInit.Popup_SoundFile = "ring.wav";
 			PTInit.Popup_SoundSec = 1;
 			PTInit.Popup_SoundLoop = true;
+			// 小さな音量でも、だんだん大きくして設定の音量まで上げる
+			PTInit.Popup_SoundVol = 10;
 			PTUtil.SetVolume(0x12341234u);
 			PTPopupForm p = new PTPopupForm();
-			PopupUntilClosed(p, () => false, 1500);
+			bool reached = false;
+			PopupUntilClosed(p, () => reached = PTUtil.GetVolume() == 10 * 65537, 2000);
+			Assert.True(reached);
+			Assert.Equal(0x12341234u, PTUtil.GetVolume());
+			p.Dispose();
+
+			// 上げている途中で閉じても、元の音量に戻したあとで変えない
+			PTInit.Popup_SoundSec = 5;
+			p = new PTPopupForm();
+			PopupUntilClosed(p, () => false, 300);
+			System.Threading.Thread.Sleep(100);
 			Assert.Equal(0x12341234u, PTUtil.GetVolume());
 			p.Dispose();
 			f.Dispose();

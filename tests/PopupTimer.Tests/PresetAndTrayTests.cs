@@ -36,7 +36,8 @@ namespace Bradanex.PopupTimer.Tests
 		[Fact]
 		public void PresetsAreMadeRemovedReorderedAndKeptAcrossRuns()
 		{
-			T.Start(T.BASE_INI);
+			// 初めての起動（ボタン情報ファイルなし）から作る
+			File.Delete(Path.Combine(T.Start(T.BASE_INI), "CABtns.xml"));
 			PTMainForm f = T.OpenMainForm();
 			SetCombos(f, "Span", "00", "05", "00");
 			T.Get<Button>(f, "eBtn_Span_MakeBtn").PerformClick();
@@ -55,6 +56,10 @@ namespace Bradanex.PopupTimer.Tests
 			T.Call(f, "TimerStartBtn_DragDrop", spans[0], new DragEventArgs(new DataObject(spans[1]), 0, 0, 0, DragDropEffects.Move, DragDropEffects.Move));
 			Assert.Equal(new[] { "30秒後", "5分後" }, Texts(f, "ePnl_Span_Btns"));
 			Assert.Equal(new[] { "00:00:30", "00:05:00" }, Vals(doc, "span"));
+			// 右のボタンの上にドロップすると後ろに来る
+			T.Call(f, "TimerStartBtn_DragDrop", spans[0], new DragEventArgs(new DataObject(spans[1]), 0, 0, 0, DragDropEffects.Move, DragDropEffects.Move));
+			Assert.Equal(new[] { "5分後", "30秒後" }, Texts(f, "ePnl_Span_Btns"));
+			Assert.Equal(new[] { "00:05:00", "00:00:30" }, Vals(doc, "span"));
 
 			T.Call(f, "RemoveBtn", spans[0]);
 			Assert.Equal(new[] { "30秒後" }, Texts(f, "ePnl_Span_Btns"));

@@ -62,11 +62,11 @@ namespace Bradanex.PopupTimer.Tests
 			throw new MissingMethodException(t.Name, name);
 		}
 
-		//▼privateも含めてフィールドを読む
+		//▼privateも含めてフィールドを読む（テスト用の派生クラスなら基底クラスのものも）
 		public static V Get<V>(object o, string name)
 		{
 			Type t = o as Type ?? o.GetType();
-			return (V)t.GetField(name, ALL).GetValue(o is Type ? null : o);
+			return (V)(t.GetField(name, ALL) ?? t.BaseType.GetField(name, ALL)).GetValue(o is Type ? null : o);
 		}
 
 		//▼条件が満たされるまでメッセージを処理しながら待つ
