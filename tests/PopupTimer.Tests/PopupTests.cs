@@ -122,7 +122,7 @@ namespace Bradanex.PopupTimer.Tests
 			PTInit.Popup_SoundSec = 5;
 			p = new PTPopupForm();
 			PopupUntilClosed(p, () => false, 300);
-			System.Threading.Thread.Sleep(100);
+			Thread.Sleep(100);
 			Assert.Equal(0x12341234u, PTUtil.GetVolume());
 			p.Dispose();
 			f.Dispose();
