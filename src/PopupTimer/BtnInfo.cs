@@ -50,10 +50,10 @@ namespace Bradanex.PopupTimer {
 			DateTime	chkDt									= DateTime.MinValue;
 			string		tStr;
 
-			if(bi.SpecType					== 1) {
+			if(bi.SpecType					== PTConst.ALARM_SPECTYPE_SPAN) {
 				ts												= new TimeSpan(0, t0, t1, t2);
 			}
-			else if(bi.SpecType				== 2) {
+			else if(bi.SpecType				== PTConst.ALARM_SPECTYPE_TIME) {
 				chkDt											= new DateTime(now.Year, now.Month, now.Day, t0, t1, t2);
 				if(chkDt						<= now) chkDt	= chkDt.AddDays(1);
 				// When the time of day has already passed today, the target moves to tomorrow, so

@@ -83,7 +83,7 @@ namespace Bradanex.PopupTimer {
 		public static bool Log_WithMethodName = false;
 		public static bool Log_IsHtml = false;
 		public static string BtnInfo_Folder = Application.StartupPath;
-		public static int Alarm_SpecType = 1;
+		public static int Alarm_SpecType = PTConst.ALARM_SPECTYPE_SPAN;
 		public static bool Popup_UseImage = true;
 		/// <summary>
 		/// The default image and sound paths are built from the system folders at type load, so
@@ -92,7 +92,7 @@ namespace Bradanex.PopupTimer {
 		public static string Popup_ImageFile = Environment.SystemDirectory + @"\setup.bmp";
 		public static int Popup_ImagePosX = 115;
 		public static int Popup_ImagePosY = 40;
-		public static int Popup_DispType = 1;
+		public static int Popup_DispType = PTConst.POPUP_DISPTYPE_SUD;
 		public static int Popup_ImageSec = 3;
 		public static string Popup_Text = string.Empty;
 		/// <summary>
@@ -103,7 +103,7 @@ namespace Bradanex.PopupTimer {
 		public static Color Popup_TextForeColor = Color.FromArgb(255, 0, 0, 0);
 		public static Color Popup_TextBackColor = Color.FromArgb(255, 255, 255, 255);
 		public static bool Popup_UseSound = true;
-		public static int Popup_SoundType = 2;
+		public static int Popup_SoundType = PTConst.POPUP_SOUND_FILE;
 		public static int Popup_BeepPitch = 2000;
 		public static int Popup_BeepLen = 1;
 		//waveファイル名　Windows\Media\RingIn.wav

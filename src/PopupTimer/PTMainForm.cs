@@ -1033,7 +1033,7 @@ namespace Bradanex.PopupTimer
 				this.panel11.Top      += h;
 				this.groupBox2.Top    += h;
 				this.groupBox1.Height += h;
-				this.LineupBtns(1);
+				this.LineupBtns(PTConst.ALARM_SPECTYPE_SPAN);
 				this.ePnl_Span.Visible = true;
 			}else{
 				this.ePnl_Span.Visible = false;
@@ -1053,7 +1053,7 @@ namespace Bradanex.PopupTimer
 				this.Height           += h;
 				this.panel11.Top      += h;
 				this.groupBox2.Height += h;
-				this.LineupBtns(2);
+				this.LineupBtns(PTConst.ALARM_SPECTYPE_TIME);
 				this.ePnl_Time.Visible = true;
 			}else{
 				this.ePnl_Time.Visible = false;
@@ -1297,15 +1297,15 @@ namespace Bradanex.PopupTimer
 			this.eCb_Time_M.SelectedIndex = 0;
 			this.eCb_Time_S.SelectedIndex = 0;
 
-			this.eBtn_Span_Set.Tag = new BtnInfo(1);
-			this.eBtn_Time_Set.Tag = new BtnInfo(2);
+			this.eBtn_Span_Set.Tag = new BtnInfo(PTConst.ALARM_SPECTYPE_SPAN);
+			this.eBtn_Time_Set.Tag = new BtnInfo(PTConst.ALARM_SPECTYPE_TIME);
 		}
 
 		//コントロールにPTINITの値を設定
 		void PTInitToCtrls()
 		{
-			this.eRb_Span.Checked = PTInit.Alarm_SpecType == 1;
-			this.eRb_Time.Checked = PTInit.Alarm_SpecType == 2;
+			this.eRb_Span.Checked = PTInit.Alarm_SpecType == PTConst.ALARM_SPECTYPE_SPAN;
+			this.eRb_Time.Checked = PTInit.Alarm_SpecType == PTConst.ALARM_SPECTYPE_TIME;
 		}
 
 		//ボタン作成
@@ -1315,7 +1315,7 @@ namespace Bradanex.PopupTimer
 			// Resolving no external resources stops the presets file from pulling in DTDs or
 			// entities from elsewhere.
 			this.eXmlDoc.XmlResolver = null;
-			string path = PTInit.BtnInfo_Folder + '\\' + "CABtns.xml";
+			string path = PTInit.BtnInfo_Folder + '\\' + PTConst.BTNINFO_FILE_NAME;
 			try{
 				this.eXmlDoc.Load(path);
 			}catch(Exception e){
@@ -1329,10 +1329,10 @@ namespace Bradanex.PopupTimer
 			XmlElement xmlBtns = this.eXmlDoc.DocumentElement;
 
 			XmlElement xmlSpans = (XmlElement) xmlBtns["span"];
-			this.MakeBtns(xmlSpans, 1);
+			this.MakeBtns(xmlSpans, PTConst.ALARM_SPECTYPE_SPAN);
 			
 			XmlElement xmlTimes = (XmlElement) xmlBtns["time"];
-			this.MakeBtns(xmlTimes, 2);
+			this.MakeBtns(xmlTimes, PTConst.ALARM_SPECTYPE_TIME);
 			
 			this.LineupBtns(PTInit.Alarm_SpecType);
 		}
@@ -1388,8 +1388,8 @@ namespace Bradanex.PopupTimer
 			XmlElement xmlSpan = (XmlElement) this.eXmlDoc.DocumentElement["span"];
 			xmlSpan.AppendChild(xmlBtn);
 
-			this.MakeBtn(text, val, xmlBtn, 1);
-			this.LineupBtns(1);
+			this.MakeBtn(text, val, xmlBtn, PTConst.ALARM_SPECTYPE_SPAN);
+			this.LineupBtns(PTConst.ALARM_SPECTYPE_SPAN);
 
 			this.eBtnsWereModified = true;
 		}
@@ -1420,8 +1420,8 @@ namespace Bradanex.PopupTimer
 			XmlElement xmlTime = (XmlElement) this.eXmlDoc.DocumentElement["time"];
 			xmlTime.AppendChild(xmlBtn);
 
-			this.MakeBtn(text, val, xmlBtn, 2);
-			this.LineupBtns(2);
+			this.MakeBtn(text, val, xmlBtn, PTConst.ALARM_SPECTYPE_TIME);
+			this.LineupBtns(PTConst.ALARM_SPECTYPE_TIME);
 
 			this.eBtnsWereModified = true;
 		}
@@ -1452,9 +1452,9 @@ namespace Bradanex.PopupTimer
             btn.Click        += TimerStartBtn_Click;
 			btn.ContextMenu   = this.contextMenu1;
 
-			if(specType == 1)
+			if(specType == PTConst.ALARM_SPECTYPE_SPAN)
 				this.ePnl_Span_Btns.Controls.Add(btn);
-			else if(specType == 2)
+			else if(specType == PTConst.ALARM_SPECTYPE_TIME)
 				this.ePnl_Time_Btns.Controls.Add(btn);
 		}
 
@@ -1481,7 +1481,7 @@ namespace Bradanex.PopupTimer
 				mi.Text      = btn.Text;
 				// MergeOrder is reused to hold the spec type (1 span, 2 time). PushBtnOfCmItem
 				// reads it to pick the panel.
-				mi.MergeOrder= 1;
+				mi.MergeOrder= PTConst.ALARM_SPECTYPE_SPAN;
 				// A checked item marks the button whose timer is running, which is the one
 				// coloured YellowGreen by SetControlsOnTimer.
 				mi.Checked   = btn.BackColor == BTN_PUSHED_BACKCOLOR;
@@ -1501,7 +1501,7 @@ namespace Bradanex.PopupTimer
 				}
 				MenuItem mi  = new MenuItem();
 				mi.Text      = btn.Text;
-				mi.MergeOrder= 2;
+				mi.MergeOrder= PTConst.ALARM_SPECTYPE_TIME;
 				mi.Checked   = btn.BackColor == BTN_PUSHED_BACKCOLOR;
 				mi.Enabled   = !onTimer;
 				mi.Visible   = this.eRb_Time.Checked;
@@ -1519,10 +1519,10 @@ namespace Bradanex.PopupTimer
 			Panel pnl = null;
 			// Spec type 1 maps to the "span" element and panel, and 2 maps to "time". Any other
 			// value leaves pnl null.
-			if(info.SpecType == 1){
+			if(info.SpecType == PTConst.ALARM_SPECTYPE_SPAN){
 				eltName = "span";
 				pnl     = this.ePnl_Span_Btns;
-			}else if(info.SpecType == 2){
+			}else if(info.SpecType == PTConst.ALARM_SPECTYPE_TIME){
 				eltName = "time";
 				pnl     = this.ePnl_Time_Btns;
 			}
@@ -1537,9 +1537,9 @@ namespace Bradanex.PopupTimer
 		private void LineupBtns(int specType)
 		{		
 			Panel pnl = null;
-			if(specType == 1)
+			if(specType == PTConst.ALARM_SPECTYPE_SPAN)
 				pnl = this.ePnl_Span_Btns;
-			else if(specType == 2)
+			else if(specType == PTConst.ALARM_SPECTYPE_TIME)
 				pnl = this.ePnl_Time_Btns;
 
 			int tabIdx = 0;
@@ -1575,10 +1575,10 @@ namespace Bradanex.PopupTimer
 				int specType = ((BtnInfo)srcBtn.Tag).SpecType;
 				Panel pnl = null;
 				string eltName = null;
-				if(specType == 1){
+				if(specType == PTConst.ALARM_SPECTYPE_SPAN){
 					pnl     = this.ePnl_Span_Btns;
 					eltName = "span";
-				}else if(specType == 2){
+				}else if(specType == PTConst.ALARM_SPECTYPE_TIME){
 					pnl     = this.ePnl_Time_Btns;
 					eltName = "time";
 				}	
@@ -1671,7 +1671,7 @@ namespace Bradanex.PopupTimer
 
 			this.eBtn_Stop.Tag    = btn;
 			this.eBtn_Stop.Enabled   = true;
-			btn.BackColor = System.Drawing.Color.YellowGreen;				
+			btn.BackColor = BTN_PUSHED_BACKCOLOR;				
 			this.groupBox1.Enabled = false;
 			this.groupBox2.Enabled = false;
 		}
@@ -1716,9 +1716,9 @@ namespace Bradanex.PopupTimer
 		private void PushBtnOfCmItem(MenuItem mi)
 		{
 			Panel pnl = null;
-			if(mi.MergeOrder == 1)
+			if(mi.MergeOrder == PTConst.ALARM_SPECTYPE_SPAN)
 				pnl = this.ePnl_Span_Btns;
-			else if(mi.MergeOrder == 2)
+			else if(mi.MergeOrder == PTConst.ALARM_SPECTYPE_TIME)
 				pnl = this.ePnl_Time_Btns;
 
 			foreach(Button btn in pnl.Controls){
@@ -1745,7 +1745,7 @@ namespace Bradanex.PopupTimer
 
 			// The presets file is written only when a button was added, removed or moved.
 			if(this.eBtnsWereModified){
-				string path = PTInit.BtnInfo_Folder + '\\' + "CABtns.xml";
+				string path = PTInit.BtnInfo_Folder + '\\' + PTConst.BTNINFO_FILE_NAME;
 				try{
 					this.eXmlDoc.Save(path);
 				}catch(Exception e){
@@ -1765,8 +1765,8 @@ namespace Bradanex.PopupTimer
 			// -1 means neither mode is chosen; PTInitToCtrls then leaves both radio buttons
 			// unchecked.
 			int alarmSpecType = -1;
-			if(this.eRb_Span.Checked) alarmSpecType = 1;
-			else if(this.eRb_Time.Checked) alarmSpecType = 2;
+			if(this.eRb_Span.Checked) alarmSpecType = PTConst.ALARM_SPECTYPE_SPAN;
+			else if(this.eRb_Time.Checked) alarmSpecType = PTConst.ALARM_SPECTYPE_TIME;
 			PTInit.Alarm_SpecType = alarmSpecType;
 		}
 

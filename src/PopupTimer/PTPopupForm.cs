@@ -97,8 +97,8 @@ namespace Bradanex.PopupTimer {
 			if(PTInit.Popup_UseImage && !eNotUseImage	) eImageThread.Start();
 
 			if(	PTInit.Popup_UseSound ){
-				if(PTInit.Popup_SoundType		== 1	) eBeepThread.Start();
-				else if(PTInit.Popup_SoundType	== 2	) eSoundThread.Start();
+				if(PTInit.Popup_SoundType		== PTConst.POPUP_SOUND_BEEP	) eBeepThread.Start();
+				else if(PTInit.Popup_SoundType	== PTConst.POPUP_SOUND_FILE	) eSoundThread.Start();
 			}
 
 			// Wait until each started thread is running before the wait for them to finish below;
@@ -138,7 +138,7 @@ namespace Bradanex.PopupTimer {
 			else{
 				CalculatePopupPos();
 				SetPopupStart();
-				if(PTInit.Popup_DispType	!= 1	){
+				if(PTInit.Popup_DispType	!= PTConst.POPUP_DISPTYPE_SUD	){
 					this.SetStyle(ControlStyles.ResizeRedraw, true);
 					SetDispLoopCount();
 				}
@@ -201,14 +201,14 @@ namespace Bradanex.PopupTimer {
 
 			// The stored position is scaled from a 168 by 125 grid to the screen; 84,62 on a 1680
 			// by 1250 screen gives 840,620, and the image is then centred on that point.
-			float						x	= (float)PTInit.Popup_ImagePosX	* (float)PTConst.SCREEN_W / 168f;
-			float						y	= (float)PTInit.Popup_ImagePosY	* (float)PTConst.SCREEN_H / 125f;
+			float						x	= (float)PTInit.Popup_ImagePosX	* PTConst.SCREEN_W / PTConst.POPUP_SET_PANEL_W;
+			float						y	= (float)PTInit.Popup_ImagePosY	* PTConst.SCREEN_H / PTConst.POPUP_SET_PANEL_H;
 			eSx							= x - eCx;
 			eSy							= y - eCy;
 		}
 		private void SetPopupStart(){
 			// The window is placed before Popup shows it; eDispRect is the part OnPaint fills.
-			if(PTInit.Popup_DispType		== 2	){
+			if(PTInit.Popup_DispType		== PTConst.POPUP_DISPTYPE_GRAD	){
 				// Starts with no size at the centre point, and GraduallyEnlarge grows it from there.
 				eDispRect				= new RectangleF(0, 0, 0, 0);
 				this.Bounds				= new Rectangle((int)(eSx + eCx), (int)(eSy + eCy), 0, 0);
@@ -217,20 +217,20 @@ namespace Bradanex.PopupTimer {
 				eDispRect				= new RectangleF(0, 0, ePopupBm.Width, ePopupBm.Height);
 				this.Bounds				= new Rectangle((int)eSx, (int)eSy, ePopupBm.Width, ePopupBm.Height);
 				// Starts transparent, and GraduallyClearly raises the opacity.
-				if(PTInit.Popup_DispType	== 3	) SetOpacity(0);
+				if(PTInit.Popup_DispType	== PTConst.POPUP_DISPTYPE_GRAYIN	) SetOpacity(0);
 			}
 		}
 		private void SetDispLoopCount(){
 			if(ePopupBm					== null	) return;
 
-			if(PTInit.Popup_DispType	== 2) 	{
+			if(PTInit.Popup_DispType	== PTConst.POPUP_DISPTYPE_GRAD) 	{
 				// Number of steps of 20 ms; 3 seconds gives 150 steps, each adding one 150th of
 				// the width and height.
 				eLoopGradCnt			= PTInit.Popup_ImageSec * 1000 / UNIT_MSEC_GRAD;
 				eUnitGradW				= (float)ePopupBm.Width	/ (float)eLoopGradCnt;
 				eUnitGradH				= (float)ePopupBm.Height/ (float)eLoopGradCnt;
 			}
-			else if(PTInit.Popup_DispType	== 3) 	{
+			else if(PTInit.Popup_DispType	== PTConst.POPUP_DISPTYPE_GRAYIN) 	{
 				// Number of steps of 50 ms; 2 seconds gives 40 steps of opacity 0.025. A time of
 				// zero makes the step infinite.
 				eLoopGrayInCnt			= PTInit.Popup_ImageSec * 1000 / UNIT_MSEC_GRAYIN;
@@ -238,12 +238,12 @@ namespace Bradanex.PopupTimer {
 			}
 		}
 		private void SetSoundInit(){
-			if(PTInit.Popup_SoundType		== 1	){
+			if(PTInit.Popup_SoundType		== PTConst.POPUP_SOUND_BEEP	){
 				eBeepSet[0, 0]			= PTInit.Popup_BeepPitch;
 				eBeepSet[0, 1]			= PTInit.Popup_BeepLen*100;
 				eBeepThread				= new Thread(new ThreadStart(BeepOpe));
 			}
-			else if(PTInit.Popup_SoundType	== 2	){
+			else if(PTInit.Popup_SoundType	== PTConst.POPUP_SOUND_FILE	){
 				SetPlayLoopCount();
 				eSoundThread			= new Thread(new ThreadStart(SoundOpe));
 			}
@@ -260,7 +260,7 @@ namespace Bradanex.PopupTimer {
 				eUnitVol					= (float)PTInit.Popup_SoundVol	/ (float)eLoopGradSCnt;
 				eSoundVolThread				= new Thread(new ThreadStart(SoundVolOpe));
 				// Playback starts silent and SoundVolOpe raises it.
-				eSoundVol					= 0;
+				eSoundVol					= PTConst.POPUP_SOUND_VOL_MIN;
 			}
 		}
 		//*********************        thread         ****************************************************************************
@@ -280,8 +280,8 @@ namespace Bradanex.PopupTimer {
 			}
 		}
 		private void ImageOpe(){
-			if(PTInit.Popup_DispType		== 2	) GraduallyEnlarge();
-			else if(PTInit.Popup_DispType	== 3	) GraduallyClearly();
+			if(PTInit.Popup_DispType		== PTConst.POPUP_DISPTYPE_GRAD	) GraduallyEnlarge();
+			else if(PTInit.Popup_DispType	== PTConst.POPUP_DISPTYPE_GRAYIN	) GraduallyClearly();
 
 			while(!eEscKeyWasPushed) Thread.Sleep(UNIT_MSEC_WAIT);
 		}
