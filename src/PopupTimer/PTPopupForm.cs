@@ -75,7 +75,7 @@ namespace Bradanex.PopupTimer {
 
 		}
 		private void PTPopupForm_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e){
-			if((int)e.KeyCode				== (int)Keys.Escape		)	eEscKeyWasPushed = true;
+			if(e.KeyCode				== Keys.Escape		)	eEscKeyWasPushed = true;
 		}
 		private void PTPopupForm_Closed(object sender, System.EventArgs e){
 			eEscKeyWasPushed			= true;
@@ -227,8 +227,8 @@ namespace Bradanex.PopupTimer {
 				// Number of steps of 20 ms; 3 seconds gives 150 steps, each adding one 150th of
 				// the width and height.
 				eLoopGradCnt			= PTInit.Popup_ImageSec * 1000 / UNIT_MSEC_GRAD;
-				eUnitGradW				= (float)ePopupBm.Width	/ (float)eLoopGradCnt;
-				eUnitGradH				= (float)ePopupBm.Height/ (float)eLoopGradCnt;
+				eUnitGradW				= (float)ePopupBm.Width	/ eLoopGradCnt;
+				eUnitGradH				= (float)ePopupBm.Height/ eLoopGradCnt;
 			}
 			else if(PTInit.Popup_DispType	== PTConst.POPUP_DISPTYPE_GRAYIN) 	{
 				// Number of steps of 50 ms; 2 seconds gives 40 steps of opacity 0.025. A time of
@@ -257,7 +257,7 @@ namespace Bradanex.PopupTimer {
 				// Number of 50 ms volume steps; 4 seconds gives 80, each adding one 80th of the
 				// volume.
 				eLoopGradSCnt				= PTInit.Popup_SoundSec * 1000 / UNIT_MSEC_GRADS;
-				eUnitVol					= (float)PTInit.Popup_SoundVol	/ (float)eLoopGradSCnt;
+				eUnitVol					= (float)PTInit.Popup_SoundVol	/ eLoopGradSCnt;
 				eSoundVolThread				= new Thread(new ThreadStart(SoundVolOpe));
 				// Playback starts silent and SoundVolOpe raises it.
 				eSoundVol					= PTConst.POPUP_SOUND_VOL_MIN;

@@ -168,7 +168,7 @@ namespace Bradanex.PopupTimer
 			// each button's Tag must hold an int.
 			ePnl_Image_DispType.Tag = wkRadioButton.Tag;
 			// The sudden reveal has no build-up, so its duration slider is disabled.
-			ePnl_Image_Sec.Enabled = (wkRadioButton!=eRb_Image_Sud)? true : false;
+			ePnl_Image_Sec.Enabled = wkRadioButton!=eRb_Image_Sud;
 		}
 		//▼音タイプ
 		private void eRb_Sound_Items_CheckedChanged(object sender, System.EventArgs e)

@@ -68,7 +68,7 @@ namespace Bradanex.PopupTimer
 			string fileName = (PTInit.Popup_SoundFile == string.Empty) ?" " : PTInit.Popup_SoundFile;
 			try
 			{
-				bool ret = PlaySound(fileName, System.UIntPtr.Zero , flags );
+				PlaySound(fileName, System.UIntPtr.Zero , flags );
 			}
 			catch( Exception e )
 			{

@@ -101,8 +101,7 @@ namespace Bradanex.Util
 			get {return eEncoding.BodyName;}
 			set
 			{
-				string encodingName = value;
-				eEncoding = System.Text.Encoding.GetEncoding(encodingName);
+				eEncoding = System.Text.Encoding.GetEncoding(value);
 				// Closing and clearing the listener makes the next write reopen the file with the
 				// new settings.
 				if (eTwtl != null) eTwtl.Close();
@@ -279,7 +278,7 @@ namespace Bradanex.Util
 				}
 				if (WithIndent)
 				{
-					string ind   = (IsHTML) ? INDENT_FOR_NEST_HTML : INDENT_FOR_NEST;;
+					string ind   = (IsHTML) ? INDENT_FOR_NEST_HTML : INDENT_FOR_NEST;
 					// A positive difference means deeper calls and adds one unit per frame; a
 					// negative one removes a unit per frame.
 					int fc       = eFrameCountC - eFrameCountS;
