@@ -882,7 +882,7 @@ namespace Bradanex.Util
             fi.SetValue(null, vl);
 
             // iniファイルから読み込んだ値を保持しておく
-            System.Reflection.FieldInfo svfi = (System.Reflection.FieldInfo)SaveFields["_" + fn];
+            System.Reflection.FieldInfo svfi = (System.Reflection.FieldInfo)SaveFields[SAVE_FIELD_PREFIX + fn];
             svfi.SetValue(null, vl);
         }
 
@@ -923,7 +923,7 @@ namespace Bradanex.Util
                 object fldVal = fld.GetValue(null);
 
                 // iniから読み込んでいる値も比較して変更チェックを行う
-                System.Reflection.FieldInfo ofld = (System.Reflection.FieldInfo)SaveFields["_" + fldNm];
+                System.Reflection.FieldInfo ofld = (System.Reflection.FieldInfo)SaveFields[SAVE_FIELD_PREFIX + fldNm];
                 object ofldVal = ofld.GetValue(null);
                 if (FieldIsUpdated(fldVal, ofldVal))
                 {
@@ -1480,7 +1480,7 @@ namespace Bradanex.Util
             try
             {
                 // 設定値文字列
-                string setLv = key + '=' + aval;
+                string setLv = key + DELIMITER + aval;
 
                 // 作業用文字列変数
                 StringBuilder wk = new System.Text.StringBuilder();
