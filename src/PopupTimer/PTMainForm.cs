@@ -1157,13 +1157,13 @@ namespace Bradanex.PopupTimer
 		//ContextMenu：ポップアップ前
 		private void contextMenu2_Popup(object sender, System.EventArgs e)
 		{
-			bool onNotTimer = this.eBtn_Stop.Enabled;
+			bool onTimer = this.eBtn_Stop.Enabled;
 			// Open is offered only while the main window is hidden. Stop and Options are mutually
 			// exclusive depending on whether a timer is running.
 			this.eCmi_Open.Enabled = !this.Visible;
-			this.eCmi_Stop.Enabled = onNotTimer;
-			this.eCmi_Opt.Enabled  = !onNotTimer;
-			this.AddCm2ItemsByBtns(onNotTimer);
+			this.eCmi_Stop.Enabled = onTimer;
+			this.eCmi_Opt.Enabled  = !onTimer;
+			this.AddCm2ItemsByBtns(onTimer);
 		}
 
 		//ContextMenu：ポップアップ前：追加項目のイベントハンドラ
@@ -1492,9 +1492,9 @@ namespace Bradanex.PopupTimer
 				cnt++;
 			}
 
-			int spanEdengeIndex = cnt;
+			int spanEdgeIndex = cnt;
 			foreach(Button btn in this.ePnl_Time_Btns.Controls){
-				if(cnt == spanEdengeIndex){
+				if(cnt == spanEdgeIndex){
 					MenuItem cmi = new MenuItem("-");
 					cmi.Visible  = this.eRb_Time.Checked;
 					this.contextMenu2.MenuItems.Add(cmi);

@@ -25,8 +25,8 @@ namespace Bradanex.Util
 		private const string HTML_FILE_EXT_2 = ".htm";
 		private const string BRACKET_S  = "[";
 		private const string BRACKET_E  = "]";
-		private const string INEQUAL_S  = "(";
-		private const string INEQUAL_E  = ")";
+		private const string PARENTHESIS_S = "(";
+		private const string PARENTHESIS_E = ")";
 		private const string HTML_TR    = "<TR>";
 		private const string HTML_TD_S  = "<TD NOWRAP>";
 		private const string HTML_TD_E  = "</TD>";

@@ -808,7 +808,7 @@ namespace Bradanex.Util
         /// </summary>
         const char FIELD_NAME_DELIMITER = '_';
         /// <summary>
-        /// セクション名プレフィクス
+        /// セーブ用フィールド名のプレフィクス
         /// </summary>
         const string SAVE_FIELD_PREFIX = "_";
         #endregion
@@ -848,13 +848,13 @@ namespace Bradanex.Util
                 string fn = Field.Name;
 
                 // 先頭が「_」はセーブ用として切り分け
-                bool saveFieldFlg = !fn.StartsWith(SAVE_FIELD_PREFIX);
-                Hashtable ht = (saveFieldFlg) ? InitFields : SaveFields;
+                bool initFieldFlg = !fn.StartsWith(SAVE_FIELD_PREFIX);
+                Hashtable ht = (initFieldFlg) ? InitFields : SaveFields;
                 // A field name appears once per type, so Add cannot hit a duplicate here.
                 ht.Add(fn, Field);
 
                 // フィールド名と型情報を取得し、長さを保存しておく
-                if (saveFieldFlg)
+                if (initFieldFlg)
                 {
                     string tn = Field.FieldType.Name;
 
