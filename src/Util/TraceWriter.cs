@@ -57,13 +57,13 @@ namespace Bradanex.Util
 		private static string eIndentForNest = string.Empty;
 		private static int	  eFrameCountC = 0;
 		private static int	  eFrameCountS = 0;
-		private static string  eTs_s;
-		private static string  eTs_e;
-		private	static string  eTc_s;
-		private	static string  eTc_e;
-		private static string  eTt_s;
-		private static string  eTt_e;
-		private static string  eNl;
+		private static string  eStampOpen;
+		private static string  eStampClose;
+		private	static string  eCallerOpen;
+		private	static string  eCallerClose;
+		private static string  eTextOpen;
+		private static string  eTextClose;
+		private static string  eTextNewLine;
 
 		static TraceWriter()
 		{
@@ -158,27 +158,27 @@ namespace Bradanex.Util
 		{
 			if (eIsHTML)
 			{
-				eTs_s = HTML_TR + HTML_TD_S;  // 呼び出しメソッド
-				eTs_e = HTML_TD_E; //  閉呼び線
-				eTc_s = HTML_TD_S + string.Empty;  // 呼び出しメソッド
-				eTc_e = string.Empty + HTML_TD_E; //  閉呼び線 + [TD NOWRAP]　 スペース   開キメッセージ線 + [TR] + [TD NOWRAP]
-				eTt_s = HTML_TD_S;  //  開キメッセージ線
-				eTt_e = HTML_TD_E;
+				eStampOpen = HTML_TR + HTML_TD_S;  // 行の開始 + 時刻のセル
+				eStampClose = HTML_TD_E;
+				eCallerOpen = HTML_TD_S + string.Empty;  // 呼び出し元のセル
+				eCallerClose = string.Empty + HTML_TD_E;
+				eTextOpen = HTML_TD_S;  // メッセージのセル
+				eTextClose = HTML_TD_E;
 				// Ends the current cell and starts a new row with two spacer cells, so continued
 				// lines stay in the message column.
-				eNl = HTML_TD_E + eNewLine + HTML_TR + HTML_TD_S + INDENT_FOR_NEST_HTML + HTML_TD_E + HTML_TD_S + INDENT_FOR_NEST_HTML + HTML_TD_E + HTML_TD_S;
+				eTextNewLine = HTML_TD_E + eNewLine + HTML_TR + HTML_TD_S + INDENT_FOR_NEST_HTML + HTML_TD_E + HTML_TD_S + INDENT_FOR_NEST_HTML + HTML_TD_E + HTML_TD_S;
 			}
 			else
 			{
-				eTs_s = BRACKET_S;                   // 呼び出しメソッド
-				eTs_e = BRACKET_E + ' ';             // 閉呼び線
-				eTc_s = string.Empty;                // 呼び出しメソッド
-				eTc_e = string.Empty + eNewLine + INDENT;    // 閉呼び線 + 改行 + インデント
-				eTt_s = string.Empty;                // 開キメッセージ線
-				eTt_e = string.Empty;
+				eStampOpen = BRACKET_S;              // [時刻]
+				eStampClose = BRACKET_E + ' ';
+				eCallerOpen = string.Empty;          // 呼び出し元
+				eCallerClose = string.Empty + eNewLine + INDENT;    // 改行 + インデント
+				eTextOpen = string.Empty;            // メッセージ
+				eTextClose = string.Empty;
 				// Continued lines are indented to line up under the text that follows the
 				// timestamp.
-				eNl = eNewLine + INDENT;                     // 開キメッセージ線＋改行＋インデント 
+				eTextNewLine = eNewLine + INDENT;            // 改行＋インデント
 			}
 		}
 		private static void MakeFileFullName()
@@ -254,26 +254,26 @@ namespace Bradanex.Util
 					eIndentForNest = string.Empty;
 					eFrameCountS = eFrameCountC;
 				}
-				string hc_e;
+				string callerClose;
 				string msg;
 				if ((text == null) || (text == string.Empty))
 				{
 					// With no text, the line break after the method name is dropped, so the entry
 					// takes one line.
-					hc_e = eTc_e.Replace(eNewLine + INDENT, string.Empty);  //　after eHeadClose
+					callerClose = eCallerClose.Replace(eNewLine + INDENT, string.Empty);
 					msg  = string.Empty;
 				}
 				else
 				{
-					hc_e =  eTc_e;
+					callerClose =  eCallerClose;
 					if (IsHTML)	text = HttpUtility.HtmlEncode(text);
 					else
 					{
 						// In plain text with no method name, the break is dropped and the message
 						// follows the timestamp directly.
-						if (cmName == string.Empty)	hc_e = string.Empty;  
+						if (cmName == string.Empty)	callerClose = string.Empty;  
 					}
-					msg = text.Replace(NewLine, eNl);
+					msg = text.Replace(NewLine, eTextNewLine);
  
 				}
 				if (WithIndent)
@@ -301,9 +301,9 @@ namespace Bradanex.Util
 				}
 				eFrameCountS = eFrameCountC;
 				string timeStamp = DateTime.Now.ToString(TIMESTAMP_FORMAT);              
-				msg = eTs_s + timeStamp + eTs_e             // eHeadOpen eHeadClose
-					  + eTc_s + eIndentForNest + cmName + hc_e     // eMsgOpen eMessageXXX
-					  + eTt_s + eIndentForNest + msg + eTt_e;     // eMsgOpen eMessageXXX
+				msg = eStampOpen + timeStamp + eStampClose             // 時刻
+					  + eCallerOpen + eIndentForNest + cmName + callerClose     // 呼び出し元
+					  + eTextOpen + eIndentForNest + msg + eTextClose;     // メッセージ
 			
 				eTwtl.WriteLine(msg);
 				// Flushed on every write so entries survive a crash; all errors are ignored so
