@@ -9,7 +9,7 @@ using Xunit;
 namespace Bradanex.PopupTimer.Tests
 {
 	/// <summary>
-	/// ログ（JOBS 12）とiniファイルのライブラリ（JOBS 13）
+	/// ログとiniファイルのライブラリ
 	/// </summary>
 	public class LogAndIniTests
 	{

@@ -7,7 +7,7 @@ using Xunit;
 namespace Bradanex.PopupTimer.Tests
 {
 	/// <summary>
-	/// 起動、時間指定・時刻指定、コマンドライン、中止（JOBS 1〜4, 6）
+	/// 起動、時間指定・時刻指定、コマンドライン、中止
 	/// </summary>
 	public class MainFormTests
 	{

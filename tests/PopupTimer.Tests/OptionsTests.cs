@@ -6,7 +6,7 @@ using Xunit;
 namespace Bradanex.PopupTimer.Tests
 {
 	/// <summary>
-	/// オプション画面（JOBS 8）
+	/// オプション画面
 	/// </summary>
 	public class OptionsTests
 	{

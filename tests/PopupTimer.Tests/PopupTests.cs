@@ -8,7 +8,7 @@ using Xunit;
 namespace Bradanex.PopupTimer.Tests
 {
 	/// <summary>
-	/// ポップアップ（JOBS 9）とトレイアイコンの点滅・クリック（JOBS 7）
+	/// ポップアップとトレイアイコンの点滅・クリック
 	/// </summary>
 	public class PopupTests
 	{

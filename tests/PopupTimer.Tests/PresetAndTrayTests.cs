@@ -9,7 +9,7 @@ using Xunit;
 namespace Bradanex.PopupTimer.Tests
 {
 	/// <summary>
-	/// ボタン作成、トレイメニュー、終了と保存、バージョン情報（JOBS 5, 7, 10, 11）
+	/// ボタン作成、トレイメニュー、終了と保存、バージョン情報
 	/// </summary>
 	public class PresetAndTrayTests
 	{
